@@ -350,7 +350,7 @@ public class CarSoundControl : MonoBehaviour {
 		// The gauges read from the active RCC vehicle, not from this object, so nothing moves
 		// while no vehicle is active.
 		RCC_CarControllerV3 player = RCC_SceneManager.Instance.activePlayerVehicle;
-		if(player5 != null && player != null)
+		if(player != null)
 		{
 			kmh = RCC_SceneManager.Instance.activePlayerVehicle.speed;
 		}

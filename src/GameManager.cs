@@ -680,10 +680,10 @@ public class GameManager : MonoBehaviour {
            carG.enabled = true;
         }
         Cursor.visible = false;
-        // Mode 0 reads the direction from CareerMode; other modes read it from Select. A direction
+        // Mode 1 reads the direction from CareerMode; other modes read it from Select. A direction
         // of 1 turns the car 180° and raises wall[1]; otherwise wall[0] goes up and carAngle stays
         // false.
-        if(ModeSelect.getA() == 0) {
+        if(ModeSelect.getA() == 1) {
             carDirection = CareerMode.getB();
             if(carDirection == 0) {
                 player.transform.Rotate(0.0f,0.0f,0.0f);
@@ -2597,7 +2597,7 @@ public class GameManager : MonoBehaviour {
             if(kj == 1 && winAicar) {
                 positionText[4].gameObject.SetActive(true);
                 stage++;
-                if(stage > 3) {
+                if(stage >= 3) {
                     Invoke("Ending",1.6f);
                 }
                 Invoke("ToCareerMode",5f);
@@ -3080,7 +3080,7 @@ public class GameManager : MonoBehaviour {
                     positionText[3].gameObject.SetActive(true);
                 }
                 stage++;
-                if(stage > 3) {
+                if(stage >= 3) {
                     Invoke("Ending",1.6f);
                 }
                 Invoke("ToCareerMode",5f);
@@ -3088,7 +3088,7 @@ public class GameManager : MonoBehaviour {
             if(kk == 1 && winAicar) {
                 positionText[4].gameObject.SetActive(true);
                 stage++;
-                if(stage > 3) {
+                if(stage >= 3) {
                     Invoke("Ending",1.6f);
                 }
                 Invoke("ToCareerMode",5f);
@@ -3124,7 +3124,7 @@ public class GameManager : MonoBehaviour {
                     positionText[3].gameObject.SetActive(true);
                 }
                 stage++;
-                if(stage > 3) {
+                if(stage >= 3) {
                     Invoke("Ending",1.6f);
                 }
                 Invoke("ToCareerMode",5f);
@@ -3132,7 +3132,7 @@ public class GameManager : MonoBehaviour {
             if(ny == 1 && winAicar) {
                 positionText[4].gameObject.SetActive(true);
                 stage++;
-                if(stage >3) {
+                if(stage >= 3) {
                     Invoke("Ending",1.6f);
                 }
                 Invoke("ToCareerMode",5f);

@@ -362,8 +362,8 @@ public class GameManager2 : MonoBehaviour
     /// </summary>
     public void GoToRace()
     {
-        careerOK = 1;
-        timeAttackOK = 0;
+        ModeSelect.careerOK = 1;
+        ModeSelect.timeAttackOK = 0;
         SceneManager.LoadScene("CareerMode");
         
     }
@@ -371,8 +371,8 @@ public class GameManager2 : MonoBehaviour
     public void TimeAttack()
     {
         audioSource.PlayOneShot(buttonSound);
-        timeAttackOK = 1;
-        careerOK = 0;
+        ModeSelect.timeAttackOK = 1;
+        ModeSelect.careerOK = 0;
         SceneManager.LoadScene("Select");
 
     }

@@ -36,6 +36,11 @@ public class ModeSelect : MonoBehaviour
 
     public void Career()
     {
+        audioSource.PlayOneShot(buttonSound);
+        careerOK = 1;
+        timeAttackOK = 0;
+
+        Invoke("ToCareer", 0.6f);
     }
 
     /// <summary>

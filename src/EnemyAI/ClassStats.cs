@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace EnemyAI
+{
+    /// <summary>
+    /// Stats of one NPC class, stored as an asset.
+    /// </summary>
+    public class ClassStats : ScriptableObject
+    {
+    }
+}

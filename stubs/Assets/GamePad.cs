@@ -1,0 +1,34 @@
+// Replacement for XInputDotNetPure's gamepad vibration: keeps the motor values set for each pad.
+namespace XInputDotNetPure
+{
+    public enum PlayerIndex
+    {
+        One,
+        Two,
+        Three,
+        Four
+    }
+
+    public static class GamePad
+    {
+        static readonly float[] leftMotor = new float[4];
+        static readonly float[] rightMotor = new float[4];
+
+        public static void SetVibration(PlayerIndex playerIndex, float leftMotorValue, float rightMotorValue)
+        {
+            leftMotor[(int)playerIndex] = leftMotorValue;
+            rightMotor[(int)playerIndex] = rightMotorValue;
+        }
+
+        // The values last set for the pad, as the motors would run them.
+        public static float LeftMotor(PlayerIndex playerIndex)
+        {
+            return leftMotor[(int)playerIndex];
+        }
+
+        public static float RightMotor(PlayerIndex playerIndex)
+        {
+            return rightMotor[(int)playerIndex];
+        }
+    }
+}

@@ -1,0 +1,31 @@
+// Replacement for Realistic Car Controller's car controller: speed (km/h) and engine RPM from the throttle and brake axes, car driven forward.
+using UnityEngine;
+
+public class RCC_CarControllerV3 : MonoBehaviour
+{
+    public float maxspeed = 240f;   // km/h
+
+    public float speed;             // km/h
+    public float engineRPM;
+
+    const float acceleration = 40f;        // km/h gained per second at full throttle
+    const float brakeDeceleration = 120f;  // km/h lost per second at full brake
+    const float rollingDrag = 10f;         // km/h lost per second with no throttle
+    const float minEngineRPM = 800f;
+    const float maxEngineRPM = 7000f;
+
+    void FixedUpdate()
+    {
+        // Throttle: stick up or trigger forward; brake: stick down or trigger back.
+        float vertical = Input.GetAxisRaw("Vertical");
+        float trigger = Input.GetAxisRaw("L_R_Trigger");
+        float throttle = Mathf.Clamp(Mathf.Max(vertical, trigger), 0f, 1f);
+        float brake = Mathf.Clamp(-Mathf.Min(vertical, trigger), 0f, 1f);
+
+        float change = throttle * acceleration - brake * brakeDeceleration - (1f - throttle) * rollingDrag;
+        speed = Mathf.Clamp(speed + change * Time.deltaTime, 0f, maxspeed);
+        engineRPM = Mathf.Lerp(minEngineRPM, maxEngineRPM, speed / maxspeed);
+
+        transform.position = transform.position + transform.forward * (speed / 3.6f * Time.deltaTime);
+    }
+}
