@@ -66,8 +66,8 @@ public class Ghost : MonoBehaviour
             {
                 return type;
             }
-            // This exception escapes from Deserialize in Start, and the stream opened there is not
-            // closed on this path.
+            // This exception escapes from Deserialize in Start; the stream opened there is closed
+            // by its using block.
             throw new SerializationException("Unexpected type in ghost file: " + typeName);
         }
     }
@@ -118,9 +118,8 @@ public class Ghost : MonoBehaviour
                 // types the file may create.
                 BinaryFormatter bf = new BinaryFormatter();
                 bf.Binder = new GhostBinder();
-                FileStream stream = File.Open(Application.persistentDataPath + "/Ghost01", FileMode.Open);
-                lastReplayList = (List<GhostShot>)bf.Deserialize(stream);
-                stream.Close();
+                using (FileStream stream = File.Open(Application.persistentDataPath + "/Ghost01", FileMode.Open))
+                    lastReplayList = (List<GhostShot>)bf.Deserialize(stream);
 
             }
             else
@@ -139,9 +138,8 @@ public class Ghost : MonoBehaviour
                 CreateGhost();
                 BinaryFormatter bf = new BinaryFormatter();
                 bf.Binder = new GhostBinder();
-                FileStream stream = File.Open(Application.persistentDataPath + "/Ghost02", FileMode.Open);
-                lastReplayList = (List<GhostShot>)bf.Deserialize(stream);
-                stream.Close();
+                using (FileStream stream = File.Open(Application.persistentDataPath + "/Ghost02", FileMode.Open))
+                    lastReplayList = (List<GhostShot>)bf.Deserialize(stream);
 
             }
             else
@@ -162,9 +160,8 @@ public class Ghost : MonoBehaviour
                 CreateGhost();
                 BinaryFormatter bf = new BinaryFormatter();
                 bf.Binder = new GhostBinder();
-                FileStream stream = File.Open(Application.persistentDataPath + "/Ghost03", FileMode.Open);
-                lastReplayList = (List<GhostShot>)bf.Deserialize(stream);
-                stream.Close();
+                using (FileStream stream = File.Open(Application.persistentDataPath + "/Ghost03", FileMode.Open))
+                    lastReplayList = (List<GhostShot>)bf.Deserialize(stream);
 
             }
             else
@@ -183,9 +180,8 @@ public class Ghost : MonoBehaviour
                 CreateGhost();
                 BinaryFormatter bf = new BinaryFormatter();
                 bf.Binder = new GhostBinder();
-                FileStream stream = File.Open(Application.persistentDataPath + "/Ghost04", FileMode.Open);
-                lastReplayList = (List<GhostShot>)bf.Deserialize(stream);
-                stream.Close();
+                using (FileStream stream = File.Open(Application.persistentDataPath + "/Ghost04", FileMode.Open))
+                    lastReplayList = (List<GhostShot>)bf.Deserialize(stream);
 
             }
             else
@@ -208,9 +204,8 @@ public class Ghost : MonoBehaviour
                 CreateGhost();
                 BinaryFormatter bf = new BinaryFormatter();
                 bf.Binder = new GhostBinder();
-                FileStream stream = File.Open(Application.persistentDataPath + "/Ghost05", FileMode.Open);
-                lastReplayList = (List<GhostShot>)bf.Deserialize(stream);
-                stream.Close();
+                using (FileStream stream = File.Open(Application.persistentDataPath + "/Ghost05", FileMode.Open))
+                    lastReplayList = (List<GhostShot>)bf.Deserialize(stream);
 
             }
             else
@@ -229,9 +224,8 @@ public class Ghost : MonoBehaviour
                 CreateGhost();
                 BinaryFormatter bf = new BinaryFormatter();
                 bf.Binder = new GhostBinder();
-                FileStream stream = File.Open(Application.persistentDataPath + "/Ghost06", FileMode.Open);
-                lastReplayList = (List<GhostShot>)bf.Deserialize(stream);
-                stream.Close();
+                using (FileStream stream = File.Open(Application.persistentDataPath + "/Ghost06", FileMode.Open))
+                    lastReplayList = (List<GhostShot>)bf.Deserialize(stream);
 
             }
             else
@@ -253,9 +247,8 @@ public class Ghost : MonoBehaviour
                 CreateGhost();
                 BinaryFormatter bf = new BinaryFormatter();
                 bf.Binder = new GhostBinder();
-                FileStream stream = File.Open(Application.persistentDataPath + "/Ghost07", FileMode.Open);
-                lastReplayList = (List<GhostShot>)bf.Deserialize(stream);
-                stream.Close();
+                using (FileStream stream = File.Open(Application.persistentDataPath + "/Ghost07", FileMode.Open))
+                    lastReplayList = (List<GhostShot>)bf.Deserialize(stream);
 
             }
             else
@@ -274,9 +267,8 @@ public class Ghost : MonoBehaviour
                 CreateGhost();
                 BinaryFormatter bf = new BinaryFormatter();
                 bf.Binder = new GhostBinder();
-                FileStream stream = File.Open(Application.persistentDataPath + "/Ghost08", FileMode.Open);
-                lastReplayList = (List<GhostShot>)bf.Deserialize(stream);
-                stream.Close();
+                using (FileStream stream = File.Open(Application.persistentDataPath + "/Ghost08", FileMode.Open))
+                    lastReplayList = (List<GhostShot>)bf.Deserialize(stream);
 
             }
             else
@@ -298,9 +290,8 @@ public class Ghost : MonoBehaviour
                 CreateGhost();
                 BinaryFormatter bf = new BinaryFormatter();
                 bf.Binder = new GhostBinder();
-                FileStream stream = File.Open(Application.persistentDataPath + "/Ghost09", FileMode.Open);
-                lastReplayList = (List<GhostShot>)bf.Deserialize(stream);
-                stream.Close();
+                using (FileStream stream = File.Open(Application.persistentDataPath + "/Ghost09", FileMode.Open))
+                    lastReplayList = (List<GhostShot>)bf.Deserialize(stream);
 
             }
             else
@@ -319,9 +310,8 @@ public class Ghost : MonoBehaviour
                 CreateGhost();
                 BinaryFormatter bf = new BinaryFormatter();
                 bf.Binder = new GhostBinder();
-                FileStream stream = File.Open(Application.persistentDataPath + "/Ghost10", FileMode.Open);
-                lastReplayList = (List<GhostShot>)bf.Deserialize(stream);
-                stream.Close();
+                using (FileStream stream = File.Open(Application.persistentDataPath + "/Ghost10", FileMode.Open))
+                    lastReplayList = (List<GhostShot>)bf.Deserialize(stream);
 
             }
             else
@@ -345,9 +335,8 @@ public class Ghost : MonoBehaviour
                 CreateGhost();
                 BinaryFormatter bf = new BinaryFormatter();
                 bf.Binder = new GhostBinder();
-                FileStream stream = File.Open(Application.persistentDataPath + "/Ghost11", FileMode.Open);
-                lastReplayList = (List<GhostShot>)bf.Deserialize(stream);
-                stream.Close();
+                using (FileStream stream = File.Open(Application.persistentDataPath + "/Ghost11", FileMode.Open))
+                    lastReplayList = (List<GhostShot>)bf.Deserialize(stream);
 
             }
             else
@@ -366,9 +355,8 @@ public class Ghost : MonoBehaviour
                 CreateGhost();
                 BinaryFormatter bf = new BinaryFormatter();
                 bf.Binder = new GhostBinder();
-                FileStream stream = File.Open(Application.persistentDataPath + "/Ghost12", FileMode.Open);
-                lastReplayList = (List<GhostShot>)bf.Deserialize(stream);
-                stream.Close();
+                using (FileStream stream = File.Open(Application.persistentDataPath + "/Ghost12", FileMode.Open))
+                    lastReplayList = (List<GhostShot>)bf.Deserialize(stream);
 
             }
             else
@@ -391,9 +379,8 @@ public class Ghost : MonoBehaviour
                 CreateGhost();
                 BinaryFormatter bf = new BinaryFormatter();
                 bf.Binder = new GhostBinder();
-                FileStream stream = File.Open(Application.persistentDataPath + "/Ghost13", FileMode.Open);
-                lastReplayList = (List<GhostShot>)bf.Deserialize(stream);
-                stream.Close();
+                using (FileStream stream = File.Open(Application.persistentDataPath + "/Ghost13", FileMode.Open))
+                    lastReplayList = (List<GhostShot>)bf.Deserialize(stream);
 
             }
             else
@@ -412,9 +399,8 @@ public class Ghost : MonoBehaviour
                 CreateGhost();
                 BinaryFormatter bf = new BinaryFormatter();
                 bf.Binder = new GhostBinder();
-                FileStream stream = File.Open(Application.persistentDataPath + "/Ghost14", FileMode.Open);
-                lastReplayList = (List<GhostShot>)bf.Deserialize(stream);
-                stream.Close();
+                using (FileStream stream = File.Open(Application.persistentDataPath + "/Ghost14", FileMode.Open))
+                    lastReplayList = (List<GhostShot>)bf.Deserialize(stream);
 
             }
             else
