@@ -19,16 +19,5 @@ namespace XInputDotNetPure
             leftMotor[(int)playerIndex] = leftMotorValue;
             rightMotor[(int)playerIndex] = rightMotorValue;
         }
-
-        // The values last set for the pad, as the motors would run them.
-        public static float LeftMotor(PlayerIndex playerIndex)
-        {
-            return leftMotor[(int)playerIndex];
-        }
-
-        public static float RightMotor(PlayerIndex playerIndex)
-        {
-            return rightMotor[(int)playerIndex];
-        }
     }
 }

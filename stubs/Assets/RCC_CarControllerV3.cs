@@ -1,4 +1,4 @@
-// Replacement for Realistic Car Controller's car controller: speed (km/h) and engine RPM from the throttle and brake axes, car driven forward.
+// Replacement for Realistic Car Controller's car controller: speed (km/h) and engine RPM from the throttle and brake axes, car driven forward through its Rigidbody.
 using UnityEngine;
 
 public class RCC_CarControllerV3 : MonoBehaviour
@@ -14,6 +14,13 @@ public class RCC_CarControllerV3 : MonoBehaviour
     const float minEngineRPM = 800f;
     const float maxEngineRPM = 7000f;
 
+    Rigidbody rigid;
+
+    void Awake()
+    {
+        rigid = GetComponent<Rigidbody>();
+    }
+
     void FixedUpdate()
     {
         // Throttle: stick up or trigger forward; brake: stick down or trigger back.
@@ -22,10 +29,12 @@ public class RCC_CarControllerV3 : MonoBehaviour
         float throttle = Mathf.Clamp(Mathf.Max(vertical, trigger), 0f, 1f);
         float brake = Mathf.Clamp(-Mathf.Min(vertical, trigger), 0f, 1f);
 
+        // The speed the body really has, so a hit that stops the Rigidbody stops the car.
+        speed = Vector3.Dot(rigid.velocity, transform.forward) * 3.6f;
         float change = throttle * acceleration - brake * brakeDeceleration - (1f - throttle) * rollingDrag;
         speed = Mathf.Clamp(speed + change * Time.deltaTime, 0f, maxspeed);
         engineRPM = Mathf.Lerp(minEngineRPM, maxEngineRPM, speed / maxspeed);
 
-        transform.position = transform.position + transform.forward * (speed / 3.6f * Time.deltaTime);
+        rigid.velocity = transform.forward * (speed / 3.6f);
     }
 }

@@ -15,7 +15,6 @@ namespace UnityEngine
     {
         readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
         readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-        readonly Dictionary<string, int> ints = new Dictionary<string, int>();
 
         public RuntimeAnimatorController runtimeAnimatorController;
         public bool applyRootMotion;
@@ -30,12 +29,8 @@ namespace UnityEngine
         public void SetFloat(string name, float value) { floats[name] = value; }
         public float GetFloat(string name) { float v; floats.TryGetValue(name, out v); return v; }
 
-        public void SetInteger(string name, int value) { ints[name] = value; }
-        public int GetInteger(string name) { int v; ints.TryGetValue(name, out v); return v; }
-
         // A trigger stays set until reset, since no transition consumes it here.
         public void SetTrigger(string name) { bools[name] = true; }
-        public void ResetTrigger(string name) { bools[name] = false; }
 
         public void CrossFade(string stateName, float normalizedTransitionDuration)
         {

@@ -33,11 +33,6 @@ namespace UnityEngine
             Host.Out.WriteLine(Text(message));
         }
 
-        public static void LogWarning(object message)
-        {
-            Host.Out.WriteLine("Warning: " + Text(message));
-        }
-
         public static void LogError(object message)
         {
             Host.Out.WriteLine("Error: " + Text(message));

@@ -101,12 +101,7 @@ namespace UnityEngine
     {
         public void Invoke(string methodName, float time)
         {
-            World.AddInvoke(this, methodName, time, -1f);
-        }
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            World.AddInvoke(this, methodName, time, repeatRate);
+            World.AddInvoke(this, methodName, time);
         }
 
         public void CancelInvoke()
@@ -117,11 +112,6 @@ namespace UnityEngine
         public void CancelInvoke(string methodName)
         {
             World.invokes.RemoveAll(i => ReferenceEquals(i.target, this) && i.method == methodName);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return World.invokes.Exists(i => ReferenceEquals(i.target, this) && i.method == methodName);
         }
 
         public Coroutine StartCoroutine(IEnumerator routine)
@@ -150,11 +140,6 @@ namespace UnityEngine
         public void StopCoroutine(Coroutine routine)
         {
             World.coroutines.Remove(routine);
-        }
-
-        public void StopAllCoroutines()
-        {
-            World.coroutines.RemoveAll(c => ReferenceEquals(c.owner, this));
         }
     }
 

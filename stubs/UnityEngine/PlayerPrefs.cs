@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public static class PlayerPrefs
     {
-        // One line per key: name, tab, kind (int, float or string), tab, value.
+        // One line per key: name, tab, kind (int or float), tab, value.
         static Dictionary<string, object> values;
 
         static string FilePath
@@ -37,10 +37,8 @@ namespace UnityEngine
                         continue;
                     if (parts[1] == "int")
                         values[parts[0]] = int.Parse(parts[2], CultureInfo.InvariantCulture);
-                    else if (parts[1] == "float")
-                        values[parts[0]] = float.Parse(parts[2], CultureInfo.InvariantCulture);
                     else
-                        values[parts[0]] = parts[2];
+                        values[parts[0]] = float.Parse(parts[2], CultureInfo.InvariantCulture);
                 }
                 return values;
             }
@@ -51,7 +49,7 @@ namespace UnityEngine
             List<string> lines = new List<string>();
             foreach (KeyValuePair<string, object> pair in Values)
             {
-                string kind = pair.Value is int ? "int" : pair.Value is float ? "float" : "string";
+                string kind = pair.Value is int ? "int" : "float";
                 string text = pair.Value is float ? ((float)pair.Value).ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(pair.Value, CultureInfo.InvariantCulture);
                 lines.Add(pair.Key + "\t" + kind + "\t" + text);
             }
@@ -74,14 +72,11 @@ namespace UnityEngine
 
         public static void SetInt(string key, int value) { Set(key, value); }
         public static void SetFloat(string key, float value) { Set(key, value); }
-        public static void SetString(string key, string value) { Set(key, value); }
 
         public static int GetInt(string key) { return Get(key, 0); }
         public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
         public static float GetFloat(string key) { return Get(key, 0f); }
         public static float GetFloat(string key, float defaultValue) { return Get(key, defaultValue); }
-        public static string GetString(string key) { return Get(key, ""); }
-        public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
 
         public static bool HasKey(string key)
         {

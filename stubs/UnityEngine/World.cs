@@ -12,7 +12,6 @@ namespace UnityEngine
         public MonoBehaviour target;
         public string method;
         public double time;
-        public float repeat;
         public long order;
     }
 
@@ -273,7 +272,7 @@ namespace UnityEngine
 
         // ---- invokes and coroutines ----
 
-        internal static void AddInvoke(MonoBehaviour target, string name, float time, float repeat)
+        internal static void AddInvoke(MonoBehaviour target, string name, float time)
         {
             if (FindMethod(target.GetType(), name, 0) == null)
             {
@@ -284,7 +283,6 @@ namespace UnityEngine
             i.target = target;
             i.method = name;
             i.time = Time.now + time;
-            i.repeat = repeat;
             i.order = invokeOrder++;
             invokes.Add(i);
         }
@@ -299,10 +297,7 @@ namespace UnityEngine
                         next = i;
                 if (next == null)
                     return;
-                if (next.repeat > 0f && !next.target.destroyed)
-                    next.time += next.repeat;
-                else
-                    invokes.Remove(next);
+                invokes.Remove(next);
                 if (!next.target.destroyed)
                     Call(next.target, next.method);
             }
