@@ -58,8 +58,8 @@ public class GameManager2 : MonoBehaviour
     private bool terminalExit = false;
     private bool questEnd = false;
     /// <summary>
-    /// Static flags read through getA/getB; GoToRace and TimeAttack always set one to 1 and the
-    /// other to 0.
+    /// Static flags read through getA/getB; GoToRace and TimeAttack set ModeSelect's flags of the
+    /// same names instead, since those are the ones the race reads.
     /// </summary>
     public static int careerOK = 0;
     public static int timeAttackOK = 0;
