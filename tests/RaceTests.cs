@@ -159,6 +159,52 @@ public class RaceTests : GameTest
         Assert.Null(Find("StopObject"));
     }
 
+    [Fact]
+    public void RaceSkyPicksTheWeatherAndSpawnersPutObstaclesAheadOfTheCar()
+    {
+        // A clear sky plays the music; a rainy one (0 or 1) runs the wipers and the rain instead.
+        Random.InitState(2);
+        Start("Title");
+        TimeAttack(1);
+        Assert.True(Find("SkyBox").GetComponent<SkyBox>().rnd > 1);
+        Assert.True(Find("BGM").activeSelf);
+        Assert.False(Find("Car_Window_Rain").activeSelf);
+        Random.InitState(14);
+        Start("Title");
+        TimeAttack(1);
+        Assert.True(Find("SkyBox").GetComponent<SkyBox>().rnd <= 1);
+        Assert.False(Find("BGM").activeSelf);
+        Assert.True(Find("Car_Window_Rain").activeSelf);
+        Assert.True(Find("Decoy").GetComponent<Animator>().GetBool("Wiper"));
+
+        // Driving on, a stop obstacle and a tornado appear on the road ahead.
+        GameManager race = Find("GameManager").GetComponent<GameManager>();
+        GameObject car = Find("Player1");
+        Host.SetAxis("L_R_Trigger", 1f);
+        GameObject stop = null, tornado = null;
+        for (int i = 0; i < 20 * 60 && (stop == null || tornado == null); i++)
+        {
+            Host.Frame();
+            if (stop == null && (stop = Find("StopObject(Clone)")) != null)
+            {
+                Assert.InRange(stop.transform.position.z - car.transform.position.z, 99f, 100f);
+            }
+            if (tornado == null && (tornado = Find("Tornado(Clone)")) != null)
+            {
+                Assert.InRange(tornado.transform.position.z - car.transform.position.z, 114f, 115f);
+            }
+        }
+
+        // The spawned obstacle stops the car and goes; the tornado takes time and goes.
+        CareerTests.Leave("Player1", "StopObject(Clone)/Body/Stop");
+        Assert.InRange(car.GetComponent<RCC_CarControllerV3>().speed, 0f, 1f);
+        Assert.True(stop == null);
+        float before = race.timeRemain;
+        Touch("Player1", "Tornado(Clone)");
+        Assert.Equal(before - 50.1f, race.timeRemain, 1);
+        Assert.True(tornado == null);
+    }
+
     static void AssertSpeedShown(string car, params string[] readouts)
     {
         float kmh = Find(car).GetComponent<RCC_CarControllerV3>().speed;
