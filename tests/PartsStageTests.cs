@@ -335,6 +335,7 @@ public class PartsStageEnemyTests : PartsStageTest
         // The edge is off outside BoxOn/BoxOff.
         Touch("SwordTrail", "Enemy1");
         Assert.Equal(5f, enemy.ReturnHealth());
+        Assert.False(Find("Enemy1/HealthHUD(Clone)/Bar").activeSelf);
         Host.SendEvent(player, "BoxOn");
         Touch("SwordTrail", "Enemy1");
         Touch("SwordTrail", "Enemy1");
@@ -343,6 +344,10 @@ public class PartsStageEnemyTests : PartsStageTest
         Host.SendEvent(player, "BoxOff");
         Touch("SwordTrail", "Enemy1");
         Assert.Equal(4f, enemy.ReturnHealth());
+        // The hit shows the enemy's health bar, which hides again 3 s after the last hit.
+        Assert.True(Find("Enemy1/HealthHUD(Clone)/Bar").activeSelf);
+        Wait(3.1f);
+        Assert.False(Find("Enemy1/HealthHUD(Clone)/Bar").activeSelf);
 
         // A jump attack hits twice as hard.
         Swing("Enemy1", true);
