@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text.RegularExpressions;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -64,6 +65,30 @@ public abstract class GameTest : IDisposable
         Host.Frame();
     }
 
+    /// <summary>
+    /// From mode select (kept if it is on, else started) through Select into a time-attack race:
+    /// course 0..6, direction 0 normal / 1 reverse, car 0..4.
+    /// </summary>
+    protected static void TimeAttack(int course, int direction, int car)
+    {
+        if (Host.SceneName != "ModeSelect")
+        {
+            Start("ModeSelect");
+        }
+        Click("TimeAttackMode");
+        Wait(0.7f);
+        Click("Course" + (char)('A' + course));
+        if (Select.getA() != direction)
+        {
+            Click("Direction");
+        }
+        Click("Car" + (car + 1));
+        Assert.Equal("COURSE " + (char)('A' + course) + "-" + (direction + 1) + "  CAR " + (car + 1), Shown("ChoiceText"));
+        Click("Race");
+        Wait(0.7f);
+        Assert.Equal("Main", Host.SceneName);
+    }
+
     protected static GameObject Find(string nameOrTag)
     {
         return Host.Find(nameOrTag);
@@ -84,5 +109,11 @@ public abstract class GameTest : IDisposable
     protected string Output
     {
         get { return output.ToString(); }
+    }
+
+    /// <summary>How many times the clip was played (one "♪ clip" line each).</summary>
+    protected int Played(string clip)
+    {
+        return Regex.Matches(Output, "^♪ " + clip + "\r?$", RegexOptions.Multiline).Count;
     }
 }

@@ -1,4 +1,3 @@
-using System.Text.RegularExpressions;
 using EnemyAI;
 using UnityEngine;
 using Xunit;
@@ -12,12 +11,6 @@ public abstract class PartsStageTest : GameTest
     {
         Start("Basement");
         Click("BeginButton");
-    }
-
-    /// <summary>How many times the clip was played.</summary>
-    protected int Played(string clip)
-    {
-        return Regex.Matches(Output, "^♪ " + clip + "\r?$", RegexOptions.Multiline).Count;
     }
 
     protected static float PlayerHealth

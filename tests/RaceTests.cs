@@ -6,28 +6,6 @@ using Xunit;
 /// </summary>
 public class RaceTests : GameTest
 {
-    /// <summary>From Title or ModeSelect: time attack on course A, normal direction, with the car given.</summary>
-    static void TimeAttack(int car)
-    {
-        if (Host.SceneName == "Title")
-        {
-            Key("r");
-            Wait(0.7f);
-        }
-        Click("TimeAttackMode");
-        Wait(0.7f);
-        Click("CourseA");
-        if (Select.getA() == 1)
-        {
-            Click("Direction");
-        }
-        Click("Car" + car);
-        Assert.Equal("COURSE A-1  CAR " + car, Shown("ChoiceText"));
-        Click("Race");
-        Wait(0.7f);
-        Assert.Equal("Main", Host.SceneName);
-    }
-
     /// <summary>The time left and the bar showing it (full at the race's starting time, max).</summary>
     static void AssertTime(GameManager race, float expected, float max)
     {
@@ -35,18 +13,11 @@ public class RaceTests : GameTest
         Assert.Equal(Mathf.Min(expected / max, 1f), race.timeBar.Fill, 3);
     }
 
-    /// <summary>How many times the line was printed (a played clip is one line).</summary>
-    int Count(string line)
-    {
-        return Output.Split(line + "\n").Length - 1;
-    }
-
     [Fact]
     public void RacePickupsAndHazardsMoveTheTimeBar()
     {
         Random.InitState(3);
-        Start("Title");
-        TimeAttack(1);
+        TimeAttack(0, 0, 0);
         GameManager race = Find("GameManager").GetComponent<GameManager>();
         // With the trigger held the car rolls, and the bar drains 0.1 a frame.
         Host.SetAxis("L_R_Trigger", 1f);
@@ -70,7 +41,7 @@ public class RaceTests : GameTest
         Touch("Player1", "Tornado");
         AssertTime(race, 2199.7f, 2300f);
         Assert.True(tornado == null);
-        Assert.Equal(2, Count("♪ damage"));
+        Assert.Equal(2, Played("damage"));
         // Running into the border: the same, with the crash sound.
         Host.Collide(Find("Player1"), Find("Border"));
         Host.Frame();
@@ -83,7 +54,7 @@ public class RaceTests : GameTest
         Assert.InRange(Find("Player1").GetComponent<RCC_CarControllerV3>().speed, 0f, 1f);
         AssertTime(race, 2149.5f, 2300f);
         Assert.Null(Find("StopObject"));
-        Assert.Equal(3, Count("♪ damage"));
+        Assert.Equal(3, Played("damage"));
 
         // A crate the road brings below the full bar gives the whole 30.
         GameObject spawned = null;
@@ -142,7 +113,7 @@ public class RaceTests : GameTest
         }
         Assert.True(rival == null);
         Assert.NotNull(Find("/Explosion(Clone)"));
-        Assert.Equal(2, Count("♪ asteroidDestroy"));
+        Assert.Equal(2, Played("asteroidDestroy"));
 
         // Running into a rival costs time as a border does.
         GameObject other = GameObject.FindGameObjectsWithTag("AICar")[0];
@@ -162,20 +133,18 @@ public class RaceTests : GameTest
     [Fact]
     public void RaceSkyPicksTheWeatherAndSpawnersPutObstaclesAheadOfTheCar()
     {
-        // A clear sky plays the music; a rainy one (0 or 1) runs the wipers and the rain instead.
-        Random.InitState(2);
-        Start("Title");
-        TimeAttack(1);
-        Assert.True(Find("SkyBox").GetComponent<SkyBox>().rnd > 1);
-        Assert.True(Find("BGM").activeSelf);
-        Assert.False(Find("Car_Window_Rain").activeSelf);
+        // A rainy sky (0 or 1) runs the wipers and the rain; a clear one plays the music instead.
         Random.InitState(14);
-        Start("Title");
-        TimeAttack(1);
+        TimeAttack(0, 0, 0);
         Assert.True(Find("SkyBox").GetComponent<SkyBox>().rnd <= 1);
         Assert.False(Find("BGM").activeSelf);
         Assert.True(Find("Car_Window_Rain").activeSelf);
         Assert.True(Find("Decoy").GetComponent<Animator>().GetBool("Wiper"));
+        Random.InitState(2);
+        TimeAttack(0, 0, 0);
+        Assert.True(Find("SkyBox").GetComponent<SkyBox>().rnd > 1);
+        Assert.True(Find("BGM").activeSelf);
+        Assert.False(Find("Car_Window_Rain").activeSelf);
 
         // Driving on, a stop obstacle and a tornado appear on the road ahead.
         GameManager race = Find("GameManager").GetComponent<GameManager>();
@@ -194,11 +163,17 @@ public class RaceTests : GameTest
                 Assert.InRange(tornado.transform.position.z - car.transform.position.z, 114f, 115f);
             }
         }
+        Assert.NotNull(stop);
+        Assert.NotNull(tornado);
 
-        // The spawned obstacle stops the car and goes; the tornado takes time and goes.
+        // The spawned obstacle stops the car and goes (throttle off, so only the stop can take the
+        // speed away within the physics steps that follow); the tornado takes time and goes.
+        Host.SetAxis("L_R_Trigger", 0f);
         CareerTests.Leave("Player1", "StopObject(Clone)/Body/Stop");
-        Assert.InRange(car.GetComponent<RCC_CarControllerV3>().speed, 0f, 1f);
+        Wait(0.05f);
+        Assert.Equal(0f, car.GetComponent<RCC_CarControllerV3>().speed);
         Assert.True(stop == null);
+        Host.SetAxis("L_R_Trigger", 1f);
         float before = race.timeRemain;
         Touch("Player1", "Tornado(Clone)");
         Assert.Equal(before - 50.1f, race.timeRemain, 1);
@@ -220,8 +195,7 @@ public class RaceTests : GameTest
     {
         PlayerPrefs.SetInt("No2_Car", 1);
         PlayerPrefs.SetInt("No4_Car", 1);
-        Start("Title");
-        TimeAttack(2);
+        TimeAttack(0, 0, 1);
         Host.SetAxis("Vertical", 1f);
         Wait(2f);
         AssertSpeedShown("Player2", "txtSpeed");
@@ -258,7 +232,7 @@ public class RaceTests : GameTest
         Key("Joystick1Button0");
         Wait(5.1f);
         Assert.Equal("ModeSelect", Host.SceneName);
-        TimeAttack(4);
+        TimeAttack(0, 0, 3);
         Wait(2f);
         AssertSpeedShown("Player4", "txtSpeed3", "txtSpeed4");
     }

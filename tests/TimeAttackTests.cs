@@ -7,23 +7,6 @@ using Xunit;
 
 public class TimeAttackTests : GameTest
 {
-    /// <summary>From mode select through Select (course 0..6, direction 0 normal / 1 reverse, car 1) into the race.</summary>
-    static void ToRace(int course, int direction)
-    {
-        Start("ModeSelect");
-        Click("TimeAttackMode");
-        Wait(0.7f);
-        Click("Course" + (char)('A' + course));
-        if (Shown("ChoiceText")[9] - '1' != direction)
-        {
-            Click("Direction");
-        }
-        Click("Car1");
-        Click("Race");
-        Wait(0.7f);
-        Assert.Equal("Main", Host.SceneName);
-    }
-
     /// <summary>Throttle held until the car passes 50 km/h, which starts the race.</summary>
     static void Drive()
     {
@@ -39,7 +22,7 @@ public class TimeAttackTests : GameTest
     [Fact]
     public void LapIsTimedAfterTheCheckpointAndTheNewBestIsShownThenSavedAtGameOver()
     {
-        ToRace(0, 0);
+        TimeAttack(0, 0, 0);
         Assert.True(Find("Wall1").activeSelf);
         Assert.False(Find("Wall2").activeSelf);
         MeshRenderer goal = Find("Goal").GetComponent<MeshRenderer>();
@@ -75,9 +58,9 @@ public class TimeAttackTests : GameTest
     public void ReverseChosenInSelectTurnsTheCarAndKeepsTheReverseBestAndGhost()
     {
         // Both directions, so a career direction left in CareerMode's statics can't pass for Select's.
-        ToRace(0, 0);
+        TimeAttack(0, 0, 0);
         Assert.Equal(0f, Find("Car1").transform.eulerAngles.y, 1);
-        ToRace(0, 1);
+        TimeAttack(0, 1, 0);
         Assert.Equal(180f, Find("Car1").transform.eulerAngles.y, 1);
         Assert.False(Find("Wall1").activeSelf);
         Assert.True(Find("Wall2").activeSelf);
@@ -103,7 +86,7 @@ public class TimeAttackTests : GameTest
     [Fact]
     public void GhostOfTheBestLapIsSavedThenReplayedInTheNextRace()
     {
-        ToRace(1, 0);
+        TimeAttack(1, 0, 0);
         Drive();
         Touch("Car1", "Check1");
         Wait(1f);
@@ -111,7 +94,7 @@ public class TimeAttackTests : GameTest
         Assert.True(File.Exists(DataFile("Ghost03")));
         Assert.Null(GameObject.FindWithTag("Ghost"));
 
-        ToRace(1, 0);
+        TimeAttack(1, 0, 0);
         GameObject ghost = GameObject.FindWithTag("Ghost");
         Assert.NotNull(ghost);
         Assert.Equal(Vector3.zero, ghost.transform.position);
@@ -144,7 +127,7 @@ public class TimeAttackTests : GameTest
         {
             new BinaryFormatter().Serialize(file, new Intruder());
         }
-        ToRace(0, 0);
+        TimeAttack(0, 0, 0);
         Drive();
         Assert.False(Intruder.Built);
         // The exception escapes Ghost.Start and is logged, as the engine does; the ghost made before the read stays put.
@@ -163,7 +146,7 @@ public class TimeAttackTests : GameTest
     public void GameOverAddsTheRacePointsUnlocksTheNextCarAndOffersRetryThenQuit()
     {
         PlayerPrefs.SetInt("CarPoint", 600);
-        ToRace(0, 0);
+        TimeAttack(0, 0, 0);
         Drive();
         Touch("Car1", "Crate"); // 100 - 2300 / 100 with the bar topped up: +77
         Touch("Car1", "Fire");  // -10
@@ -227,7 +210,7 @@ public class TimeAttackTests : GameTest
     [Fact]
     public void TimeBarDrainsElevenTimesFasterStoppedAndGameIsOverWhenItIsEmpty()
     {
-        ToRace(4, 0); // course E: a 1200 bar
+        TimeAttack(4, 0, 0); // course E: a 1200 bar
         SimpleHealthBar bar = Find("TimeBar").GetComponent<SimpleHealthBar>();
         float start = bar.Fill;
         Wait(1f);
