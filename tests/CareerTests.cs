@@ -47,12 +47,6 @@ public class CareerTests : GameTest
         Leave(Car(), "Lap");
     }
 
-    internal static void Leave(string a, string b)
-    {
-        Host.TriggerExit(Find(a), Find(b));
-        Host.Frame();
-    }
-
     /// <summary>Through the checkpoint of the race's direction, then over the goal.</summary>
     internal static void Finish()
     {

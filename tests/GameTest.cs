@@ -89,6 +89,12 @@ public abstract class GameTest : IDisposable
         Assert.Equal("Main", Host.SceneName);
     }
 
+    protected static void Leave(string a, string b)
+    {
+        Host.TriggerExit(Host.Find(a), Host.Find(b));
+        Host.Frame();
+    }
+
     protected static GameObject Find(string nameOrTag)
     {
         return Host.Find(nameOrTag);

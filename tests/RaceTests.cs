@@ -50,7 +50,7 @@ public class RaceTests : GameTest
         Assert.Contains("♪ carDamage", Output);
 
         // Driving through a stop obstacle: the car is stopped, the crash sound and the obstacle is gone; no time taken.
-        CareerTests.Leave("Player1", "StopObject/Body/Stop");
+        Leave("Player1", "StopObject/Body/Stop");
         Assert.InRange(Find("Player1").GetComponent<RCC_CarControllerV3>().speed, 0f, 1f);
         AssertTime(race, 2149.5f, 2300f);
         Assert.Null(Find("StopObject"));
@@ -169,7 +169,7 @@ public class RaceTests : GameTest
         // The spawned obstacle stops the car and goes (throttle off, so only the stop can take the
         // speed away within the physics steps that follow); the tornado takes time and goes.
         Host.SetAxis("L_R_Trigger", 0f);
-        CareerTests.Leave("Player1", "StopObject(Clone)/Body/Stop");
+        Leave("Player1", "StopObject(Clone)/Body/Stop");
         Wait(0.05f);
         Assert.Equal(0f, car.GetComponent<RCC_CarControllerV3>().speed);
         Assert.True(stop == null);
