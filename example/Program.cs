@@ -132,7 +132,8 @@ public static class Program
 
     static GameObject Find(string nameOrTag)
     {
-        GameObject go = Host.Find(nameOrTag);
+        // "_" stands for a space when no object has the typed name: Stanley_Redgrave, Runner_Car.
+        GameObject go = Host.Find(nameOrTag) ?? Host.Find(nameOrTag.Replace('_', ' '));
         if (go == null)
         {
             throw new ArgumentException("no object " + nameOrTag);

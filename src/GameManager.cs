@@ -2559,13 +2559,10 @@ public class GameManager : MonoBehaviour {
                 raceResult[0] = raceCounter;
                 resultText[0].GetComponent<TextMeshProUGUI>().text = Mathf.FloorToInt(raceResult[0] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[0] % 60).ToString("00"); 
                 resultText[0].gameObject.SetActive(true);
-                // The key is written with the previous best, because the new time is assigned
-                // after the write. The new best reaches PlayerPrefs when GameOver writes
-                // raceHightResult for this course.
                 if(raceResult[0] < raceHightResult[0]) {
-                    PlayerPrefs.SetFloat("Fastest1",raceHightResult[0]);
                     carG.SaveGhostToFile1();
                     raceHightResult[0] = raceResult[0];
+                    PlayerPrefs.SetFloat("Fastest1",raceHightResult[0]);
                     fastestText.gameObject.SetActive(true);
                 }
                 Invoke("DeleteResult", 0.9f);
@@ -2607,9 +2604,9 @@ public class GameManager : MonoBehaviour {
                 resultText[1].GetComponent<TextMeshProUGUI>().text = Mathf.FloorToInt(raceResult[1] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[1] % 60).ToString("00"); 
                 resultText[1].gameObject.SetActive(true);
                 if(raceResult[1] < raceHightResult[1]) {
-                    PlayerPrefs.SetFloat("Fastest2",raceHightResult[1]);
                     carG.SaveGhostToFile2();
                     raceHightResult[1] = raceResult[1];
+                    PlayerPrefs.SetFloat("Fastest2",raceHightResult[1]);
                     fastestText.gameObject.SetActive(true);
                 }
                 Invoke("DeleteResult", 0.9f);
@@ -2652,9 +2649,9 @@ public class GameManager : MonoBehaviour {
                 resultText[2].GetComponent<TextMeshProUGUI>().text = Mathf.FloorToInt(raceResult[2] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[2] % 60).ToString("00"); 
                 resultText[2].gameObject.SetActive(true);
                 if(raceResult[2] < raceHightResult[2]) {
-                    PlayerPrefs.SetFloat("Fastest3",raceHightResult[2]);
                     carG.SaveGhostToFile3();
                     raceHightResult[2] = raceResult[2];
+                    PlayerPrefs.SetFloat("Fastest3",raceHightResult[2]);
                     fastestText.gameObject.SetActive(true);
                 }
                 Invoke("DeleteResult", 0.9f);
@@ -2696,9 +2693,9 @@ public class GameManager : MonoBehaviour {
                 resultText[3].GetComponent<TextMeshProUGUI>().text = Mathf.FloorToInt(raceResult[3] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[3] % 60).ToString("00"); 
                 resultText[3].gameObject.SetActive(true);
                 if(raceResult[3] < raceHightResult[3]) {
-                    PlayerPrefs.SetFloat("Fastest4",raceHightResult[3]);
                     carG.SaveGhostToFile4();
                     raceHightResult[3] = raceResult[3];
+                    PlayerPrefs.SetFloat("Fastest4",raceHightResult[3]);
                     fastestText.gameObject.SetActive(true);
                 }
                 Invoke("DeleteResult", 0.9f);
@@ -2741,9 +2738,9 @@ public class GameManager : MonoBehaviour {
                 resultText[4].GetComponent<TextMeshProUGUI>().text = Mathf.FloorToInt(raceResult[4] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[4] % 60).ToString("00"); 
                 resultText[4].gameObject.SetActive(true);
                 if(raceResult[4] < raceHightResult[4]) {
-                    PlayerPrefs.SetFloat("Fastest5",raceHightResult[4]);
                     carG.SaveGhostToFile5();
                     raceHightResult[4] = raceResult[4];
+                    PlayerPrefs.SetFloat("Fastest5",raceHightResult[4]);
                     fastestText.gameObject.SetActive(true);
                 }
                 Invoke("DeleteResult", 0.9f);
@@ -2785,9 +2782,9 @@ public class GameManager : MonoBehaviour {
                 resultText[5].GetComponent<TextMeshProUGUI>().text = Mathf.FloorToInt(raceResult[5] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[5] % 60).ToString("00"); 
                 resultText[5].gameObject.SetActive(true);
                 if(raceResult[5] < raceHightResult[5]) {
-                    PlayerPrefs.SetFloat("Fastest6",raceHightResult[5]);
                     carG.SaveGhostToFile6();
                     raceHightResult[5] = raceResult[5];
+                    PlayerPrefs.SetFloat("Fastest6",raceHightResult[5]);
                     fastestText.gameObject.SetActive(true);
                 }
                 Invoke("DeleteResult", 0.9f);
@@ -2830,9 +2827,9 @@ public class GameManager : MonoBehaviour {
                 resultText[6].GetComponent<TextMeshProUGUI>().text = Mathf.FloorToInt(raceResult[6] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[6] % 60).ToString("00"); 
                 resultText[6].gameObject.SetActive(true);
                 if(raceResult[6] < raceHightResult[6]) {
-                    PlayerPrefs.SetFloat("Fastest7",raceHightResult[6]);
                     carG.SaveGhostToFile7();
                     raceHightResult[6] = raceResult[6];
+                    PlayerPrefs.SetFloat("Fastest7",raceHightResult[6]);
                     fastestText.gameObject.SetActive(true);
                 }
                 Invoke("DeleteResult", 0.9f);
@@ -2874,9 +2871,9 @@ public class GameManager : MonoBehaviour {
                 resultText[7].GetComponent<TextMeshProUGUI>().text = Mathf.FloorToInt(raceResult[7] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[7] % 60).ToString("00"); 
                 resultText[7].gameObject.SetActive(true);
                 if(raceResult[7] < raceHightResult[7]) {
-                    PlayerPrefs.SetFloat("Fastest8",raceHightResult[7]);
                     carG.SaveGhostToFile8();
                     raceHightResult[7] = raceResult[7];
+                    PlayerPrefs.SetFloat("Fastest8",raceHightResult[7]);
                     fastestText.gameObject.SetActive(true);
                 }
                 Invoke("DeleteResult", 0.9f);
@@ -2919,9 +2916,9 @@ public class GameManager : MonoBehaviour {
                 resultText[8].GetComponent<TextMeshProUGUI>().text = Mathf.FloorToInt(raceResult[8] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[8] % 60).ToString("00"); 
                 resultText[8].gameObject.SetActive(true);
                 if(raceResult[8] < raceHightResult[8]) {
-                    PlayerPrefs.SetFloat("Fastest9",raceHightResult[8]);
                     carG.SaveGhostToFile9();
                     raceHightResult[8] = raceResult[8];
+                    PlayerPrefs.SetFloat("Fastest9",raceHightResult[8]);
                     fastestText.gameObject.SetActive(true);
                 }
                 Invoke("DeleteResult", 0.9f);
@@ -2963,9 +2960,9 @@ public class GameManager : MonoBehaviour {
                 resultText[9].GetComponent<TextMeshProUGUI>().text = Mathf.FloorToInt(raceResult[9] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[9] % 60).ToString("00"); 
                 resultText[9].gameObject.SetActive(true);
                 if(raceResult[9] < raceHightResult[9]) {
-                    PlayerPrefs.SetFloat("Fastest10",raceHightResult[9]);
                     carG.SaveGhostToFile10();
                     raceHightResult[9] = raceResult[9];
+                    PlayerPrefs.SetFloat("Fastest10",raceHightResult[9]);
                     fastestText.gameObject.SetActive(true);
                 }
                 Invoke("DeleteResult", 0.9f);
@@ -3008,9 +3005,9 @@ public class GameManager : MonoBehaviour {
                 resultText[10].GetComponent<TextMeshProUGUI>().text = Mathf.FloorToInt(raceResult[10] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[10] % 60).ToString("00"); 
                 resultText[10].gameObject.SetActive(true);
                 if(raceResult[10] < raceHightResult[10]) {
-                    PlayerPrefs.SetFloat("Fastest11",raceHightResult[10]);
                     carG.SaveGhostToFile11();
                     raceHightResult[10] = raceResult[10];
+                    PlayerPrefs.SetFloat("Fastest11",raceHightResult[10]);
                     fastestText.gameObject.SetActive(true);
                 }
                 Invoke("DeleteResult", 0.9f);
@@ -3052,9 +3049,9 @@ public class GameManager : MonoBehaviour {
                 resultText[11].GetComponent<TextMeshProUGUI>().text = Mathf.FloorToInt(raceResult[11] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[11] % 60).ToString("00");
                 resultText[11].gameObject.SetActive(true);
                 if(raceResult[11] < raceHightResult[11]) {
-                    PlayerPrefs.SetFloat("Fastest12",raceHightResult[11]);
                     carG.SaveGhostToFile12();
                     raceHightResult[11] = raceResult[11];
+                    PlayerPrefs.SetFloat("Fastest12",raceHightResult[11]);
                     fastestText.gameObject.SetActive(true);
                 }
                 
@@ -3098,9 +3095,9 @@ public class GameManager : MonoBehaviour {
                 resultText[12].GetComponent<TextMeshProUGUI>().text = Mathf.FloorToInt(raceResult[12] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[12] % 60).ToString("00");
                 resultText[12].gameObject.SetActive(true);
                 if(raceResult[12] < raceHightResult[12]) {
-                    PlayerPrefs.SetFloat("Fastest13",raceHightResult[12]);
                     carG.SaveGhostToFile13();
                     raceHightResult[12] = raceResult[12];
+                    PlayerPrefs.SetFloat("Fastest13",raceHightResult[12]);
                     fastestText.gameObject.SetActive(true);
                 }
                 Invoke("DeleteResult", 0.9f);
@@ -3142,9 +3139,9 @@ public class GameManager : MonoBehaviour {
                 resultText[13].GetComponent<TextMeshProUGUI>().text = Mathf.FloorToInt(raceResult[13] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[13] % 60).ToString("00");
                 resultText[13].gameObject.SetActive(true);
                 if(raceResult[13] < raceHightResult[13]) {
-                    PlayerPrefs.SetFloat("Fastest14",raceHightResult[13]);
                     carG.SaveGhostToFile14();
                     raceHightResult[13] = raceResult[13];
+                    PlayerPrefs.SetFloat("Fastest14",raceHightResult[13]);
                     fastestText.gameObject.SetActive(true);
                 }
                 Invoke("DeleteResult", 0.9f);

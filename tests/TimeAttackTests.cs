@@ -20,7 +20,7 @@ public class TimeAttackTests : GameTest
     }
 
     [Fact]
-    public void LapIsTimedAfterTheCheckpointAndTheNewBestIsShownThenSavedAtGameOver()
+    public void LapIsTimedAfterTheCheckpointAndTheNewBestIsShownAndSavedBeforeTheTrialLimit()
     {
         TimeAttack(0, 0, 0);
         Assert.True(Find("Wall1").activeSelf);
@@ -42,15 +42,13 @@ public class TimeAttackTests : GameTest
         Assert.Equal("00:02", Shown("ResultText1"));
         Assert.Equal("FASTEST!", Shown("FastestText"));
         Assert.True(Find("Wall1").activeSelf);
-        // Goal writes the key before taking the new time: it still holds the old best (none: the placeholder).
-        Assert.Equal(599940f, PlayerPrefs.GetFloat("Fastest1"));
         Wait(1f);
         Assert.Null(Shown("ResultText1"));
         Assert.Null(Shown("FastestText"));
 
-        Key("f");
-        Assert.Equal("GAME OVER", Shown("GameOverText"));
-        Assert.Equal("COURSE A-1 FASTEST:00:02", Shown("HighResultText1"));
+        // The race ends at its 30-second limit, with no game over: the new best is kept.
+        Wait(30f);
+        Assert.Equal("Title", Host.SceneName);
         Assert.InRange(PlayerPrefs.GetFloat("Fastest1"), 2f, 3f);
     }
 

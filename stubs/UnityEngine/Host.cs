@@ -84,16 +84,13 @@ namespace UnityEngine
             Input.SetAxis(axis, value);
         }
 
-        // In the scene, active or not: by name (a path is fine), else by tag.
+        // In the scene, active or not: by name (a path is fine), else by tag, an active one first.
         public static GameObject Find(string nameOrTag)
         {
             foreach (GameObject go in World.objects)
                 if (World.MatchesPath(go, nameOrTag))
                     return go;
-            foreach (GameObject go in World.objects)
-                if (go.tag == nameOrTag)
-                    return go;
-            return null;
+            return GameObject.FindGameObjectWithTag(nameOrTag) ?? World.objects.Find(go => go.tag == nameOrTag);
         }
 
         // An object outside the scene: never found, no lifecycle; for Inspector prefab fields.
