@@ -10,6 +10,9 @@ public class AICarMove : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
+        MOVEX = Vector3.right * step;
+        MOVEXA = transform.forward * step;
+        target = transform.position;
     }
 
     // Update is called once per frame
@@ -28,7 +31,7 @@ public class AICarMove : MonoBehaviour
         if (other.gameObject.tag == "Asteroid" || other.gameObject.tag == "BigAsteroid")
         {
             Vector3 AsteroidPos = other.GetComponent<MeteorMove>().meteorPoint;
-            if (AsteroidPos.x - 3 < transform.position.x && AsteroidPos.x + 3 < transform.position.x && AsteroidPos.z - 3 > transform.position.z && AsteroidPos.z + 3 < transform.position.z)
+            if (AsteroidPos.x - 3 < transform.position.x && AsteroidPos.x + 3 > transform.position.x && AsteroidPos.z - 3 < transform.position.z && AsteroidPos.z + 3 > transform.position.z)
             {
                 // The side depends on the sign of x; at exactly 0 the target is left unchanged.
                 if (transform.position.x < 0)

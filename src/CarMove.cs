@@ -68,14 +68,13 @@ public class CarMove : MonoBehaviour
         {
             speed = 450;
             scoreCount = scoreCount + 1;
-            // scoreGet keeps ScoreUp off two frames in a row; the window is each second where
-            // timeRemain mod 50 floors to 0.
+            // scoreGet keeps ScoreUp to once in each window where timeRemain mod 50 floors to 0.
             if (Mathf.FloorToInt(manager.timeRemain % 50) == 0 && !scoreGet)
             {
                 scoreGet = true;
                 manager.ScoreUp();
             }
-            else
+            else if (Mathf.FloorToInt(manager.timeRemain % 50) != 0)
             {
                 scoreGet = false;
             }   
@@ -92,9 +91,9 @@ public class CarMove : MonoBehaviour
             Accel();
         }
         // Down
-        if (Input.GetAxisRaw("L_R_Trigger") < 0 || (Input.GetAxisRaw("L_R_Trigger") == 0 && speed > 0))
+        if (Input.GetAxisRaw("L_R_Trigger") < 0 || (Input.GetAxisRaw("L_R_Trigger") == 0 && Input.GetAxisRaw("Vertical") <= 0 && speed > 0))
         {
-            // Also runs with the trigger released, so coasting sheds 5 speed per frame.
+            // Also runs with the trigger and the stick released, so coasting sheds 5 speed per frame.
             Brake();
         }
 

@@ -482,7 +482,7 @@ public class CarSoundControl : MonoBehaviour {
 		run_audio.pitch = Mathf.Lerp(min_rate, max_rate, rate);
 
 		// While held at the cap, ScoreUp fires when the remaining time rounds down to a multiple
-		// of 50; scoreGet stops it firing on two frames in a row.
+		// of 50; scoreGet keeps it to once until the time leaves that value.
 		if(speed > 600)
 		{
 			speed = 600;
@@ -492,7 +492,7 @@ public class CarSoundControl : MonoBehaviour {
 				scoreGet = true;
 				manager.ScoreUp();
 			}
-			else
+			else if(Mathf.FloorToInt(manager.timeRemain % 50) != 0)
 			{
 				scoreGet = false;
 			}
@@ -554,9 +554,9 @@ public class CarSoundControl : MonoBehaviour {
 
 			speedCounter = speedCounter + 70 * Time.deltaTime;
 		}
-		// With the trigger released and speed above zero this branch brakes every frame, so the
-		// car coasts down by 5 per frame.
-		if ((Input.GetAxisRaw ("L_R_Trigger") < 0 || (Input.GetAxisRaw ("L_R_Trigger") == 0 && speed > 0)))
+		// With the trigger and the stick released and speed above zero this branch brakes every
+		// frame, so the car coasts down by 5 per frame.
+		if ((Input.GetAxisRaw ("L_R_Trigger") < 0 || (Input.GetAxisRaw ("L_R_Trigger") == 0 && Input.GetAxisRaw ("Vertical") <= 0 && speed > 0)))
 		{
 			if (backLight1 != null)
 			{
@@ -716,7 +716,7 @@ public class CarSoundControl : MonoBehaviour {
 			if (manager.CarAngle() == false)
 			{
 				// localEulerAngles.y lies between 0 and 360, so the car counts as facing forward
-				// at under 90 degrees; the minus-360 form is satisfied by no value in that range.
+				// under 90 degrees or, through the minus-360 form, over 270.
 				if ((carRotation < 90 && carRotation > -90 && carGoal == false) || (carRotation - 360 < 90 && carRotation - 360 > -90 && carGoal == false))
 				{
 					manager.Goal ();
@@ -782,7 +782,7 @@ public class CarSoundControl : MonoBehaviour {
 		{
 			if (manager.CarAngle () == false)
 			{
-				if (carRotation - 360 < 90 && carRotation - 360 > -90 && carGoal == true)
+				if ((carRotation < 90 && carRotation > -90 && carGoal == true) || (carRotation - 360 < 90 && carRotation - 360 > -90 && carGoal == true))
 				{
 					carGoal = false;
 				}

@@ -48,8 +48,9 @@ public class FireWorks : MonoBehaviour
 
     private void OnTriggerExit(Collider other)
     {
-        // Any one car leaving hides the effect, even while another car is still inside.
-        if (other.gameObject.tag == "Player1" || other.gameObject.tag == "Player2" || other.gameObject.tag == "Player3")
+        // Any one car leaving hides the effect, even while another car is still inside. Outside
+        // "Main" Start returned before finding the fire, so there is nothing to hide.
+        if ((other.gameObject.tag == "Player1" || other.gameObject.tag == "Player2" || other.gameObject.tag == "Player3") && fire != null)
         {
             fire.SetActive(false);
         }

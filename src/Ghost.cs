@@ -494,10 +494,17 @@ public class Ghost : MonoBehaviour
     public void MoveGhost()
     {
         Debug.Log("GhostCarMove");
-        // The index is increased before it is read, so frame 0 is used only as the "from" side of
-        // the first pair. The ghost moves one recorded frame per rendered frame, whatever the time
-        // values are.
-        replayIndex++;
+        // replayTime counts from the first frame's time. The index moves on to the first frame
+        // after it, so frame 0 is used only as the "from" side of the first pair and the ghost
+        // keeps the recorded timing at any frame rate.
+        if (replayIndex == 0)
+        {
+            replayTime = 0;
+        }
+        while (replayIndex < lastReplayList.Count && lastReplayList[replayIndex].timeMark - lastReplayList[0].timeMark <= replayTime)
+        {
+            replayIndex++;
+        }
         if (replayIndex < lastReplayList.Count)
         {
             GhostShot ghostmove = lastReplayList[replayIndex];
@@ -518,8 +525,8 @@ public class Ghost : MonoBehaviour
         // that is changed is always theGhost.
         if (GameObject.FindWithTag("Ghost") != null)
         {
-            theGhost.transform.position = Vector3.Slerp(f1.posMark, f2.posMark, Mathf.Clamp(replayTime, f1.timeMark, f2.timeMark));
-            theGhost.transform.rotation = Quaternion.Slerp(f1.rotMark, f2.rotMark, Mathf.Clamp(replayTime, f1.timeMark, f2.timeMark));
+            theGhost.transform.position = Vector3.Slerp(f1.posMark, f2.posMark, Mathf.InverseLerp(f1.timeMark, f2.timeMark, lastReplayList[0].timeMark + replayTime));
+            theGhost.transform.rotation = Quaternion.Slerp(f1.rotMark, f2.rotMark, Mathf.InverseLerp(f1.timeMark, f2.timeMark, lastReplayList[0].timeMark + replayTime));
         }
     }
 
@@ -710,8 +717,8 @@ public class Ghost : MonoBehaviour
     }
 
     /// <summary>
-    /// This resets only the replay position. The loaded frames, replayTime and the recording state
-    /// are kept.
+    /// This resets only the replay position, and with it MoveGhost's replayTime. The loaded frames
+    /// and the recording state are kept.
     /// </summary>
     public void Default()
     {

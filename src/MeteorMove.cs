@@ -74,10 +74,10 @@ public class MeteorMove : MonoBehaviour
         int t = (int)Random.Range(-13, 14);
 
         float speed = Random.Range(0.5f, 1.3f);
-        // The step is a random per-frame amount plus a time-scaled term, so the actual speed
-        // depends on frame rate.
+        // Both random terms are scaled by the frame time, so a meteor falls as fast at any frame
+        // rate.
         transform.position = Vector3.MoveTowards(
-            transform.position, meteorPoint, speed + meteorSpeed * 70.0f * Time.deltaTime
+            transform.position, meteorPoint, (speed + meteorSpeed) * 70.0f * Time.deltaTime
             );
     }
 

@@ -61,6 +61,7 @@ public class MeteorSpawn : MonoBehaviour
             audioSource.clip = meteorFall;
             audioSource.loop = true;
             audioSource.pitch = 1.0f;
+            audioSource.Play();
             Instantiate(meteor[meteorNumber], spawnPoint, Quaternion.identity);
         }
         if (spawnNumber > 10 && spawnNumber < 15 && manager.score > 1500)
@@ -68,6 +69,7 @@ public class MeteorSpawn : MonoBehaviour
             audioSource.clip = meteorFall;
             audioSource.pitch = 0.5f;
             audioSource.loop = true;
+            audioSource.Play();
             Instantiate(meteor[meteorNumber2], spawnPoint, Quaternion.identity);
         }
 

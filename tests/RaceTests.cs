@@ -74,6 +74,21 @@ public class RaceTests : GameTest
     }
 
     [Fact]
+    public void RaceStickThrottleReachesTopSpeedWhichScoresOnceEachFiftyOfTheBar()
+    {
+        TimeAttack(0, 0, 0);
+        GameManager race = Find("GameManager").GetComponent<GameManager>();
+        // The stick alone, the trigger left at rest: the road is at its cap when the bar passes
+        // 2250, the car too when it passes 2200, and each scores once a pass.
+        Host.SetAxis("Vertical", 1f);
+        Wait(16f);
+        Assert.InRange(Find("Player1").GetComponent<CarSoundControl>().speed, 600f, 603f);
+        Assert.InRange(Find("Road").GetComponent<CarMove>().speed, 450f, 453f);
+        Assert.Equal(3, race.score);
+        Assert.Equal(0, Played("brake"));
+    }
+
+    [Fact]
     public void RaceMeteorsBreakOnTheRoadAndWreckRivals()
     {
         Start("Title");
@@ -101,6 +116,19 @@ public class RaceTests : GameTest
         Assert.False(burst == null);
         Wait(1.7f);
         Assert.True(burst == null);
+
+        // A rival drives on at 5 a second, and steers toward the middle from a meteor landing by it.
+        GameObject runner = GameObject.FindGameObjectsWithTag("AICar")[1];
+        Vector3 from = runner.transform.position;
+        Wait(1f);
+        Assert.Equal(5f, Vector3.Distance(from, runner.transform.position), 1);
+        runner.transform.position = new Vector3(2f, 0f, runner.transform.position.z);
+        Host.Frame();
+        from = runner.transform.position;
+        meteors[4].GetComponent<MeteorMove>().meteorPoint = from + new Vector3(1f, 0f, 1f);
+        Host.TriggerEnter(runner, meteors[4]);
+        Wait(1.1f);
+        Assert.Equal(from.x - 5f, runner.transform.position.x, 1);
 
         // Each meteor that hits a rival is used up; the fourth wrecks the rival in a burst.
         GameObject rival = GameObject.FindGameObjectsWithTag("AICar")[0];

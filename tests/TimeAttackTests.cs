@@ -46,6 +46,19 @@ public class TimeAttackTests : GameTest
         Assert.Null(Shown("ResultText1"));
         Assert.Null(Shown("FastestText"));
 
+        // After a crossing made backwards, leaving the goal facing ahead lets the next lap count.
+        Find("Car1").transform.rotation = Quaternion.Euler(0f, 180f, 0f);
+        Host.Frame();
+        Touch("Car1", "Goal");
+        Find("Car1").transform.rotation = Quaternion.identity;
+        Host.Frame();
+        Leave("Car1", "Goal");
+        Touch("Car1", "Check1");
+        Wait(3f);
+        Touch("Car1", "Goal");
+        Assert.Equal("00:03", Shown("ResultText1"));
+        Assert.Null(Shown("FastestText"));
+
         // The race ends at its 30-second limit, with no game over: the new best is kept.
         Wait(30f);
         Assert.Equal("Title", Host.SceneName);
