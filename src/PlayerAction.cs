@@ -189,6 +189,9 @@ public class PlayerAction : MonoBehaviour
         // only matters before the first Update.
         lockOn = true;
 
+        // The starting stamina is the cap FixedUpdate refills to.
+        staminaMax = stamina;
+
         gameManager = GameObject.Find("GameManager");
         manager = gameManager.GetComponent<GameManager2>();
 
@@ -514,7 +517,7 @@ public class PlayerAction : MonoBehaviour
 
     /// <summary>
     /// Runs a second regen path alongside StaminaOn: after 2 s it adds 20 per second, capped at
-    /// staminaMax. staminaMax is never assigned in this file, so it stays 0 unless set elsewhere.
+    /// staminaMax, the starting stamina set in Start.
     /// </summary>
     void FixedUpdate()
     {

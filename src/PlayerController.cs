@@ -47,6 +47,7 @@ public class PlayerController : MonoBehaviour
     bool battleBegin;
 
     float gravity = 20;
+    float fallSpeed;
 
     GameObject battleCamera;
 
@@ -116,13 +117,15 @@ public class PlayerController : MonoBehaviour
 
         if (!controller.isGrounded)
         {   // 着地していなかったら、下方向のDrection_yに加算しながらプレイヤーを下方向へ移動させる処理
-            // Downward speed keeps growing while airborne at 20 units/s²; it is only reset when
-            // ido is overwritten by movement or Zero2.
-            ido.y = ido.y - gravity * Time.deltaTime;
-            controller.Move(ido * Time.deltaTime);
+            // Downward speed keeps growing while airborne at 20 units/s²; it is kept apart from ido,
+            // which movement and Zero2 overwrite, so the walk below alone moves sideways. Landing
+            // resets it.
+            fallSpeed = fallSpeed - gravity * Time.deltaTime;
+            controller.Move(Vector3.up * fallSpeed * Time.deltaTime);
         }
         else
         {
+            fallSpeed = 0;
             // Once grounded, the Rigidbody is made kinematic so physics stops pushing against the
             // CharacterController.
             GetComponent<Rigidbody>().isKinematic = true;

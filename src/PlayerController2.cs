@@ -87,10 +87,11 @@ public class PlayerController2 : MonoBehaviour
             //重力計算
             
             ido.y -= gravity * Time.deltaTime;
-            // ido.y keeps growing until ido is rebuilt from input or reset by Zero or Zero2.
+            // ido.y keeps growing until ido is rebuilt from input or reset by Zero or Zero2. Only
+            // the fall moves here; the walk below moves sideways once.
             if (controller.enabled)
             {
-                controller.Move(ido * Time.deltaTime);
+                controller.Move(Vector3.up * ido.y * Time.deltaTime);
             }
 
             Vector3 dir = transform.position;
@@ -168,8 +169,7 @@ public class PlayerController2 : MonoBehaviour
 
             }
 
-        // ido is not rebuilt from input here. It keeps earlier horizontal velocity and gains
-        // gravity until Zero2 resets it.
+        // ido is rebuilt from input relative to the camera here too; Zero2 resets it when idle.
         if (camstate == ThirdPersonCamera.CamStates.LockOn)
         {
             lockTarget = thirdC.LockTarget();
@@ -182,6 +182,8 @@ public class PlayerController2 : MonoBehaviour
 
                 anim.SetFloat("Direction_Y", v);
 
+                Camforward = Vector3.Scale(camPos.forward, new Vector3(1, 0, 1)).normalized;
+                ido = v * Camforward * moveSpeed + h * camPos.right * moveSpeed;
                 ido.y -= gravity * Time.deltaTime;
                 if (controller.enabled)
                 {

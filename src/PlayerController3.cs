@@ -106,6 +106,7 @@ public class PlayerController3 : MonoBehaviour
         if (this.gameObject.name != "PlayerWolf")
         {
             player = GameObject.FindGameObjectWithTag("Player");
+            pHealth = player.GetComponent<SimplePlayerHealth>().PHealth();
         }
 
         h = Input.GetAxisRaw("Horizontal");
@@ -143,6 +144,8 @@ public class PlayerController3 : MonoBehaviour
 
                     anim.SetFloat("Direction_Y", v);
 
+                    Camforward = Vector3.Scale(camPos.forward, new Vector3(1, 0, 1)).normalized;
+                    ido2 = v * Camforward * moveSpeed + h * camPos.right * moveSpeed;
 
                 }
 

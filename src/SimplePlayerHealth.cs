@@ -109,10 +109,11 @@ public class SimplePlayerHealth : HealthManager
         {
             hpBar.UpdateBar(health, HPMax);
         }
-        else
+        else if (!downA)
         {
-            // Health set to zero never rises above zero here, so this branch runs on every later
-            // frame.
+            // Health set to zero never rises above zero here, so downA keeps the death coroutine
+            // to a single start.
+            downA = true;
             StartCoroutine("ReloadScene");
         }
     }
@@ -124,8 +125,7 @@ public class SimplePlayerHealth : HealthManager
         GetComponent<PlayerAction>().DeathAnim();
         health = 0;
 
-        // Update starts this coroutine again every frame while health is at or below zero, so this
-        // flag keeps GCountPlus to a single call.
+        // This flag keeps GCountPlus to a single call.
         if (deathOnce == false)
         {
             deathOnce = true;

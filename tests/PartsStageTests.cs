@@ -1,5 +1,6 @@
 using EnemyAI;
 using UnityEngine;
+using UnityEngine.AI;
 using Xunit;
 
 /// <summary>
@@ -222,6 +223,26 @@ public class PartsStagePlayerTests : PartsStageTest
         Assert.False(anim.GetBool("Run"));
         Assert.Equal(0f, anim.GetFloat("Direction_Y"));
         Assert.InRange(player.transform.position.z, 6.2f, 6.6f);
+
+        // Off a ledge the fall speeds up (5 down in 0.7 s) while the walk goes on at its speed.
+        player.transform.position = Vector3.up * 5f;
+        Host.SetAxis("Vertical3", 1f);
+        Wait(0.8f);
+        Assert.Equal(0f, player.transform.position.y);
+        Assert.InRange(player.transform.position.z, 3.9f, 4.1f);
+
+        // PlayerController2 walks at the same speed, locked on too.
+        Scenes.PlayerControllerNumber = 2;
+        Begin();
+        player = Find("Player");
+        Host.SetAxis("Vertical", 1f);
+        Wait(1f);
+        Assert.InRange(player.transform.position.z, 4.8f, 5.1f);
+        Host.SetAxis("Vertical", 0f);
+        Key("Joystick1Button9");
+        Host.SetAxis("Horizontal", 1f);
+        Wait(0.5f);
+        Assert.InRange(Vector3.Distance(player.transform.position, Vector3.forward * 5f), 2.3f, 2.6f);
     }
 
     [Fact]
@@ -230,6 +251,9 @@ public class PartsStagePlayerTests : PartsStageTest
         Begin();
         GameObject player = Find("Player");
         GameObject sword = Find("Sword");
+        // Idle, stamina stays full.
+        Wait(2.5f);
+        Assert.Equal(100f, player.GetComponent<PlayerAction>().StaminaPass());
         Assert.False(Find("SwordObject").activeSelf);
         Key("Joystick1Button0");
         Assert.True(player.GetComponent<Animator>().GetBool("Attack"));
@@ -313,6 +337,17 @@ public class PartsStageEnemyTests : PartsStageTest
             Assert.True(frames < 600, "enemy never reached patrol point " + point);
         }
         Assert.NotEqual(start, enemy.transform.position);
+
+        // An NPC in the air drops to the ground before its agent takes over; it hears an alert.
+        Host.Start("Basement");
+        GameObject dropping = Find("Enemy2");
+        dropping.transform.position = Vector3.up * 100f;
+        Host.Frame();
+        Assert.False(dropping.GetComponent<NavMeshAgent>().enabled);
+        Wait(0.1f);
+        Assert.True(dropping.GetComponent<NavMeshAgent>().enabled);
+        dropping.GetComponent<StateController>().AlertCallback(start);
+        Assert.True(dropping.GetComponent<StateController>().variables.hearAlert);
     }
 
     [Fact]

@@ -238,13 +238,14 @@ namespace EnemyAI
 
         }
         /// <summary>
-        /// Same death with a 1 s delay, but killOnce is not set here.
+        /// Same death with a 1 s delay; it sets killOnce too, so it runs once together with Kill.
         /// </summary>
         public void Kill2()
         {
             if (killOnce == false)
             {
 
+                killOnce = true;
                 anim.SetBool("Stun", false);
                 transform.Find("Canvas").gameObject.SetActive(false);
                 anim.enabled = true;

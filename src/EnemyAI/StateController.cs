@@ -278,8 +278,12 @@ namespace EnemyAI
             {
                 enemyAnimation = gameObject.AddComponent<EnemyAnimation>();
             }
-            // The Inspector bullet count becomes the mag size that EndReloadWeapon refills to.
-            magBullets = bullets;
+            // The Inspector bullet count becomes the mag size that EndReloadWeapon refills to. It is
+            // taken once, so a re-run of Awake after shots keeps the full mag size.
+            if (magBullets == 0)
+            {
+                magBullets = bullets;
+            }
             variables.shotsInRound = maximumBurst;
             // Example: perceptionRadius 10 gives nearRadius 5.
             nearRadius = perceptionRadius / 2;
@@ -346,7 +350,7 @@ namespace EnemyAI
                 onceAction = true;
                 Awake();
             }
-            nav.enabled = true;
+            nav.enabled = isGround;
 
             if (aimTarget == gameObject.transform)
             {
@@ -517,9 +521,9 @@ namespace EnemyAI
         // Callback settings in case of alerting setup.
         public void AlertCallback(Vector3 target)
         {
-            // aimTarget must have a parent with a HealthManager; alerts are ignored once that
-            // target is dead.
-            if (aimTarget.parent.GetComponent<HealthManager>().dead)
+            // Alerts are ignored once the aim target's parent (with its HealthManager) is dead; with
+            // no aim target or no parent the alert is heard.
+            if (aimTarget != null && aimTarget.parent != null && aimTarget.parent.GetComponent<HealthManager>().dead)
                 return;
             variables.hearAlert = true;
             personalTarget = target;
