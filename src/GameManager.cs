@@ -298,7 +298,7 @@ public class GameManager : MonoBehaviour {
         for(int i = 0; i < 4; i++) {
          conditions[i].gameObject.SetActive(false);   
         }
-        conditions[4].GetComponent<TextMeshProUGUI>().text = "WIN ";
+        conditions[4].text = "WIN ";
         conditions[4].gameObject.SetActive(false);
         goalM = goalO.GetComponent<MeshRenderer>();
         goalM.enabled = false;
@@ -1983,7 +1983,7 @@ public class GameManager : MonoBehaviour {
                 // must have been filled in Awake for this course and direction.
                 int targetA = UnityEngine.Random.Range(0, 5);
                 targetAicarname = currentAICar[targetA].name;
-                conditions[4].GetComponent<TextMeshProUGUI>().text = "WIN " + targetAicarname;
+                conditions[4].text = "WIN " + targetAicarname;
                 conditions[4].gameObject.SetActive(true);
                 Invoke("ConditionDelay", 5f);
             }
@@ -2267,73 +2267,73 @@ public class GameManager : MonoBehaviour {
         if(ModeSelect.getB() == 1) {
         if(!carAngle && roads.activeSelf) {
         // Seconds are shown as mm:ss using floor division. Example: 125.7 s gives 02:05.
-        highResultText[0].GetComponent<TextMeshProUGUI>().text = "COURSE A-1 FASTEST:" + Mathf.FloorToInt(raceHightResult[0] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceHightResult[0] % 60).ToString("00"); 
+        highResultText[0].text = "COURSE A-1 FASTEST:" + Mathf.FloorToInt(raceHightResult[0] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceHightResult[0] % 60).ToString("00"); 
         highResultText[0].gameObject.SetActive(true);
         PlayerPrefs.SetFloat("Fastest1",raceHightResult[0]);
         }
 
         if(carAngle && roads.activeSelf) {
-        highResultText[1].GetComponent<TextMeshProUGUI>().text = "COURSE A-2 FASTEST:" + Mathf.FloorToInt(raceHightResult[1] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceHightResult[1] % 60).ToString("00"); 
+        highResultText[1].text = "COURSE A-2 FASTEST:" + Mathf.FloorToInt(raceHightResult[1] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceHightResult[1] % 60).ToString("00"); 
         highResultText[1].gameObject.SetActive(true);
         PlayerPrefs.SetFloat("Fastest2",raceHightResult[1]);
         }
         if(!carAngle && roads2.activeSelf) {
-        highResultText[2].GetComponent<TextMeshProUGUI>().text = "COURSE B-1 FASTEST:" + Mathf.FloorToInt(raceHightResult[2] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceHightResult[2] % 60).ToString("00"); 
+        highResultText[2].text = "COURSE B-1 FASTEST:" + Mathf.FloorToInt(raceHightResult[2] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceHightResult[2] % 60).ToString("00"); 
         highResultText[2].gameObject.SetActive(true);
         PlayerPrefs.SetFloat("Fastest3",raceHightResult[2]);
         }
         if(carAngle && roads2.activeSelf) {
-        highResultText[3].GetComponent<TextMeshProUGUI>().text = "COURSE B-2 FASTEST:" + Mathf.FloorToInt(raceHightResult[3] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceHightResult[3] % 60).ToString("00"); 
+        highResultText[3].text = "COURSE B-2 FASTEST:" + Mathf.FloorToInt(raceHightResult[3] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceHightResult[3] % 60).ToString("00"); 
         highResultText[3].gameObject.SetActive(true);   
         PlayerPrefs.SetFloat("Fastest4",raceHightResult[3]); 
         }
         if(!carAngle && roads3.activeSelf) {
-        highResultText[4].GetComponent<TextMeshProUGUI>().text = "COURSE C-1 FASTEST:" + Mathf.FloorToInt(raceHightResult[4] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceHightResult[4] % 60).ToString("00"); 
+        highResultText[4].text = "COURSE C-1 FASTEST:" + Mathf.FloorToInt(raceHightResult[4] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceHightResult[4] % 60).ToString("00"); 
         highResultText[4].gameObject.SetActive(true);
         PlayerPrefs.SetFloat("Fastest5",raceHightResult[4]);
         }
         if(carAngle && roads3.activeSelf) {
-        highResultText[5].GetComponent<TextMeshProUGUI>().text = "COURSE C-2 FASTEST:" + Mathf.FloorToInt(raceHightResult[5] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceHightResult[5] % 60).ToString("00"); 
+        highResultText[5].text = "COURSE C-2 FASTEST:" + Mathf.FloorToInt(raceHightResult[5] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceHightResult[5] % 60).ToString("00"); 
         highResultText[5].gameObject.SetActive(true);
         PlayerPrefs.SetFloat("Fastest6",raceHightResult[5]);
         }
         if(!carAngle && roads4.activeSelf) {
-        highResultText[6].GetComponent<TextMeshProUGUI>().text = "COURSE D-1 FASTEST:" + Mathf.FloorToInt(raceHightResult[6] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceHightResult[6] % 60).ToString("00");
+        highResultText[6].text = "COURSE D-1 FASTEST:" + Mathf.FloorToInt(raceHightResult[6] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceHightResult[6] % 60).ToString("00");
         highResultText[6].gameObject.SetActive(true);
         PlayerPrefs.SetFloat("Fastest7",raceHightResult[6]);
         }
         if(carAngle && roads4.activeSelf) {
-        highResultText[7].GetComponent<TextMeshProUGUI>().text = "COURSE D-2 FASTEST:" + Mathf.FloorToInt(raceHightResult[7] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceHightResult[7] % 60).ToString("00");
+        highResultText[7].text = "COURSE D-2 FASTEST:" + Mathf.FloorToInt(raceHightResult[7] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceHightResult[7] % 60).ToString("00");
         highResultText[7].gameObject.SetActive(true);
         PlayerPrefs.SetFloat("Fastest8",raceHightResult[7]);
         }
         if(!carAngle && roads5.activeSelf) {
-        highResultText[8].GetComponent<TextMeshProUGUI>().text = "COURSE E-1 FASTEST:" + Mathf.FloorToInt(raceHightResult[8] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceHightResult[8] % 60).ToString("00");
+        highResultText[8].text = "COURSE E-1 FASTEST:" + Mathf.FloorToInt(raceHightResult[8] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceHightResult[8] % 60).ToString("00");
         highResultText[8].gameObject.SetActive(true);
         PlayerPrefs.SetFloat("Fastest9",raceHightResult[8]);
         }
         if(carAngle && roads5.activeSelf) {
-        highResultText[9].GetComponent<TextMeshProUGUI>().text = "COURSE E-2 FASTEST:" + Mathf.FloorToInt(raceHightResult[9] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceHightResult[9] % 60).ToString("00");
+        highResultText[9].text = "COURSE E-2 FASTEST:" + Mathf.FloorToInt(raceHightResult[9] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceHightResult[9] % 60).ToString("00");
         highResultText[9].gameObject.SetActive(true);
         PlayerPrefs.SetFloat("Fastest10",raceHightResult[9]);
         }
         if(!carAngle && roads6.activeSelf) {
-        highResultText[10].GetComponent<TextMeshProUGUI>().text = "COURSE F-1 FASTEST:" + Mathf.FloorToInt(raceHightResult[10] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceHightResult[10] % 60).ToString("00");
+        highResultText[10].text = "COURSE F-1 FASTEST:" + Mathf.FloorToInt(raceHightResult[10] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceHightResult[10] % 60).ToString("00");
         highResultText[10].gameObject.SetActive(true);
         PlayerPrefs.SetFloat("Fastest11",raceHightResult[10]);
         }
         if(carAngle && roads6.activeSelf) {
-        highResultText[11].GetComponent<TextMeshProUGUI>().text = "COURSE F-2 FASTEST:" + Mathf.FloorToInt(raceHightResult[11] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceHightResult[11] % 60).ToString("00"); 
+        highResultText[11].text = "COURSE F-2 FASTEST:" + Mathf.FloorToInt(raceHightResult[11] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceHightResult[11] % 60).ToString("00"); 
         highResultText[11].gameObject.SetActive(true);
         PlayerPrefs.SetFloat("Fastest12",raceHightResult[11]);
         }
         if(!carAngle && roads7.activeSelf) {
-        highResultText[12].GetComponent<TextMeshProUGUI>().text = "COURSE G-1 FASTEST:" + Mathf.FloorToInt(raceHightResult[12] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceHightResult[12] % 60).ToString("00");  
+        highResultText[12].text = "COURSE G-1 FASTEST:" + Mathf.FloorToInt(raceHightResult[12] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceHightResult[12] % 60).ToString("00");  
         highResultText[12].gameObject.SetActive(true);
         PlayerPrefs.SetFloat("Fastest13",raceHightResult[12]);
         }
         if(carAngle && roads7.activeSelf) {
-        highResultText[13].GetComponent<TextMeshProUGUI>().text = "COURSE G-2 FASTEST:" + Mathf.FloorToInt(raceHightResult[13] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceHightResult[13] % 60).ToString("00");
+        highResultText[13].text = "COURSE G-2 FASTEST:" + Mathf.FloorToInt(raceHightResult[13] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceHightResult[13] % 60).ToString("00");
         highResultText[13].gameObject.SetActive(true);
         PlayerPrefs.SetFloat("Fastest14",raceHightResult[13]);
         }
@@ -2557,7 +2557,7 @@ public class GameManager : MonoBehaviour {
             // updates the stored best.
             if(jk == 0) {
                 raceResult[0] = raceCounter;
-                resultText[0].GetComponent<TextMeshProUGUI>().text = Mathf.FloorToInt(raceResult[0] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[0] % 60).ToString("00"); 
+                resultText[0].text = Mathf.FloorToInt(raceResult[0] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[0] % 60).ToString("00"); 
                 resultText[0].gameObject.SetActive(true);
                 if(raceResult[0] < raceHightResult[0]) {
                     carG.SaveGhostToFile1();
@@ -2601,7 +2601,7 @@ public class GameManager : MonoBehaviour {
             }
             if(kj == 0) {
                 raceResult[1] = raceCounter;
-                resultText[1].GetComponent<TextMeshProUGUI>().text = Mathf.FloorToInt(raceResult[1] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[1] % 60).ToString("00"); 
+                resultText[1].text = Mathf.FloorToInt(raceResult[1] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[1] % 60).ToString("00"); 
                 resultText[1].gameObject.SetActive(true);
                 if(raceResult[1] < raceHightResult[1]) {
                     carG.SaveGhostToFile2();
@@ -2646,7 +2646,7 @@ public class GameManager : MonoBehaviour {
             }
             if(rk == 0) {
                 raceResult[2] = raceCounter;
-                resultText[2].GetComponent<TextMeshProUGUI>().text = Mathf.FloorToInt(raceResult[2] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[2] % 60).ToString("00"); 
+                resultText[2].text = Mathf.FloorToInt(raceResult[2] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[2] % 60).ToString("00"); 
                 resultText[2].gameObject.SetActive(true);
                 if(raceResult[2] < raceHightResult[2]) {
                     carG.SaveGhostToFile3();
@@ -2690,7 +2690,7 @@ public class GameManager : MonoBehaviour {
             }
             if(d == 0) {
                 raceResult[3] = raceCounter;
-                resultText[3].GetComponent<TextMeshProUGUI>().text = Mathf.FloorToInt(raceResult[3] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[3] % 60).ToString("00"); 
+                resultText[3].text = Mathf.FloorToInt(raceResult[3] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[3] % 60).ToString("00"); 
                 resultText[3].gameObject.SetActive(true);
                 if(raceResult[3] < raceHightResult[3]) {
                     carG.SaveGhostToFile4();
@@ -2735,7 +2735,7 @@ public class GameManager : MonoBehaviour {
             }
             if(k == 0) {
                 raceResult[4] = raceCounter;
-                resultText[4].GetComponent<TextMeshProUGUI>().text = Mathf.FloorToInt(raceResult[4] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[4] % 60).ToString("00"); 
+                resultText[4].text = Mathf.FloorToInt(raceResult[4] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[4] % 60).ToString("00"); 
                 resultText[4].gameObject.SetActive(true);
                 if(raceResult[4] < raceHightResult[4]) {
                     carG.SaveGhostToFile5();
@@ -2779,7 +2779,7 @@ public class GameManager : MonoBehaviour {
             }
             if(mk == 0) {
                 raceResult[5] = raceCounter;
-                resultText[5].GetComponent<TextMeshProUGUI>().text = Mathf.FloorToInt(raceResult[5] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[5] % 60).ToString("00"); 
+                resultText[5].text = Mathf.FloorToInt(raceResult[5] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[5] % 60).ToString("00"); 
                 resultText[5].gameObject.SetActive(true);
                 if(raceResult[5] < raceHightResult[5]) {
                     carG.SaveGhostToFile6();
@@ -2824,7 +2824,7 @@ public class GameManager : MonoBehaviour {
             }
             if(kl == 0) {
                 raceResult[6] = raceCounter;
-                resultText[6].GetComponent<TextMeshProUGUI>().text = Mathf.FloorToInt(raceResult[6] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[6] % 60).ToString("00"); 
+                resultText[6].text = Mathf.FloorToInt(raceResult[6] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[6] % 60).ToString("00"); 
                 resultText[6].gameObject.SetActive(true);
                 if(raceResult[6] < raceHightResult[6]) {
                     carG.SaveGhostToFile7();
@@ -2868,7 +2868,7 @@ public class GameManager : MonoBehaviour {
             }
             if(km == 0) {
                 raceResult[7] = raceCounter;
-                resultText[7].GetComponent<TextMeshProUGUI>().text = Mathf.FloorToInt(raceResult[7] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[7] % 60).ToString("00"); 
+                resultText[7].text = Mathf.FloorToInt(raceResult[7] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[7] % 60).ToString("00"); 
                 resultText[7].gameObject.SetActive(true);
                 if(raceResult[7] < raceHightResult[7]) {
                     carG.SaveGhostToFile8();
@@ -2913,7 +2913,7 @@ public class GameManager : MonoBehaviour {
             }
             if(ll == 0) {
                 raceResult[8] = raceCounter;
-                resultText[8].GetComponent<TextMeshProUGUI>().text = Mathf.FloorToInt(raceResult[8] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[8] % 60).ToString("00"); 
+                resultText[8].text = Mathf.FloorToInt(raceResult[8] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[8] % 60).ToString("00"); 
                 resultText[8].gameObject.SetActive(true);
                 if(raceResult[8] < raceHightResult[8]) {
                     carG.SaveGhostToFile9();
@@ -2957,7 +2957,7 @@ public class GameManager : MonoBehaviour {
             }
             if(kn == 0) {
                 raceResult[9] = raceCounter;
-                resultText[9].GetComponent<TextMeshProUGUI>().text = Mathf.FloorToInt(raceResult[9] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[9] % 60).ToString("00"); 
+                resultText[9].text = Mathf.FloorToInt(raceResult[9] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[9] % 60).ToString("00"); 
                 resultText[9].gameObject.SetActive(true);
                 if(raceResult[9] < raceHightResult[9]) {
                     carG.SaveGhostToFile10();
@@ -3002,7 +3002,7 @@ public class GameManager : MonoBehaviour {
             }
             if(km == 0) {
                 raceResult[10] = raceCounter;
-                resultText[10].GetComponent<TextMeshProUGUI>().text = Mathf.FloorToInt(raceResult[10] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[10] % 60).ToString("00"); 
+                resultText[10].text = Mathf.FloorToInt(raceResult[10] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[10] % 60).ToString("00"); 
                 resultText[10].gameObject.SetActive(true);
                 if(raceResult[10] < raceHightResult[10]) {
                     carG.SaveGhostToFile11();
@@ -3046,7 +3046,7 @@ public class GameManager : MonoBehaviour {
             }
             if(k == 0) {
                 raceResult[11] = raceCounter;
-                resultText[11].GetComponent<TextMeshProUGUI>().text = Mathf.FloorToInt(raceResult[11] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[11] % 60).ToString("00");
+                resultText[11].text = Mathf.FloorToInt(raceResult[11] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[11] % 60).ToString("00");
                 resultText[11].gameObject.SetActive(true);
                 if(raceResult[11] < raceHightResult[11]) {
                     carG.SaveGhostToFile12();
@@ -3092,7 +3092,7 @@ public class GameManager : MonoBehaviour {
             }
             if(kk == 0) {
                 raceResult[12] = raceCounter;
-                resultText[12].GetComponent<TextMeshProUGUI>().text = Mathf.FloorToInt(raceResult[12] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[12] % 60).ToString("00");
+                resultText[12].text = Mathf.FloorToInt(raceResult[12] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[12] % 60).ToString("00");
                 resultText[12].gameObject.SetActive(true);
                 if(raceResult[12] < raceHightResult[12]) {
                     carG.SaveGhostToFile13();
@@ -3136,7 +3136,7 @@ public class GameManager : MonoBehaviour {
             }
             if(ny == 0) {
                 raceResult[13] = raceCounter;
-                resultText[13].GetComponent<TextMeshProUGUI>().text = Mathf.FloorToInt(raceResult[13] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[13] % 60).ToString("00");
+                resultText[13].text = Mathf.FloorToInt(raceResult[13] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[13] % 60).ToString("00");
                 resultText[13].gameObject.SetActive(true);
                 if(raceResult[13] < raceHightResult[13]) {
                     carG.SaveGhostToFile14();
