@@ -671,11 +671,11 @@ public class GameManager : MonoBehaviour {
         // This needs a car to have been found above. If none of the five tags matched an active
         // object, carGhost stays unset here.
         carG = carGhost.GetComponent<Ghost>();
-        int j = ModeSelect.getA();
-        if(j == 1) {
+        int mode = ModeSelect.getA();
+        if(mode == 1) {
             carG.enabled = false;
         }
-        if(j == 0) {
+        if(mode == 0) {
            Debug.Log("GHOSTON");
            carG.enabled = true;
         }
@@ -2233,7 +2233,7 @@ public class GameManager : MonoBehaviour {
     }
         timeBar.UpdateBar(timeRemain,maxTime);
         lap ++;//ワールド１周目周回数
-        int kk = ModeSelect.getA();//どっちのモードか
+        int mode = ModeSelect.getA();//どっちのモードか
     }
     /// <summary>
     /// The picture index stops at 2, the last of three pictures for each ending.
@@ -2522,11 +2522,11 @@ public class GameManager : MonoBehaviour {
         if(!carAngle && roads.activeSelf && !gameOver && carS.check1On) {
             timeRemain = 2300;
             timeBar.UpdateBar(timeRemain,maxTime);
-            int jk = ModeSelect.getA();
+            int mode = ModeSelect.getA();
             // The position banner index equals the number of AI cars that finished first, so 0
             // means first place. In mode 1, stage counts races won, the ending plays after 1.6 s,
             // and the career scene loads after 5 s.
-            if(jk == 1 && !winAicar){
+            if(mode == 1 && !winAicar){
                 if(aiCarGoalCount == 0) {
                     positionText[0].gameObject.SetActive(true);
                 }
@@ -2545,7 +2545,7 @@ public class GameManager : MonoBehaviour {
                 }
                 Invoke("ToCareerMode",5f);
             }    
-            if(jk == 1 && winAicar) {
+            if(mode == 1 && winAicar) {
                 positionText[4].gameObject.SetActive(true);
                 stage++;
                 if(stage >= 3) {
@@ -2555,7 +2555,7 @@ public class GameManager : MonoBehaviour {
             }
             // Outside mode 1 the lap time is shown for 0.9 s. A faster time saves the ghost and
             // updates the stored best.
-            if(jk == 0) {
+            if(mode == 0) {
                 raceResult[0] = raceCounter;
                 resultText[0].text = Mathf.FloorToInt(raceResult[0] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[0] % 60).ToString("00"); 
                 resultText[0].gameObject.SetActive(true);
@@ -2571,8 +2571,8 @@ public class GameManager : MonoBehaviour {
         if(carAngle && roads.activeSelf && !gameOver && carS.check2On) {
             timeRemain = 2300;
             timeBar.UpdateBar(timeRemain,maxTime);
-            int kj = ModeSelect.getA();
-            if(kj == 1  && !winAicar){
+            int mode = ModeSelect.getA();
+            if(mode == 1  && !winAicar){
                 if(aiCarGoalCount == 0) {
                     positionText[0].gameObject.SetActive(true);
                 }
@@ -2591,7 +2591,7 @@ public class GameManager : MonoBehaviour {
                 }
                 Invoke("ToCareerMode",5f);
             }
-            if(kj == 1 && winAicar) {
+            if(mode == 1 && winAicar) {
                 positionText[4].gameObject.SetActive(true);
                 stage++;
                 if(stage >= 3) {
@@ -2599,7 +2599,7 @@ public class GameManager : MonoBehaviour {
                 }
                 Invoke("ToCareerMode",5f);
             }
-            if(kj == 0) {
+            if(mode == 0) {
                 raceResult[1] = raceCounter;
                 resultText[1].text = Mathf.FloorToInt(raceResult[1] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[1] % 60).ToString("00"); 
                 resultText[1].gameObject.SetActive(true);
@@ -2616,8 +2616,8 @@ public class GameManager : MonoBehaviour {
         if(!carAngle && roads2.activeSelf && !gameOver && carS.check1On) {
             timeRemain = 2000;
             timeBar.UpdateBar(timeRemain,maxTime);
-            int rk = ModeSelect.getA();
-            if(rk == 1 && !winAicar){
+            int mode = ModeSelect.getA();
+            if(mode == 1 && !winAicar){
                 if(aiCarGoalCount == 0) {
                     positionText[0].gameObject.SetActive(true);
                 }
@@ -2644,7 +2644,7 @@ public class GameManager : MonoBehaviour {
                 }
                 Invoke("ToCareerMode",5f);
             }
-            if(rk == 0) {
+            if(mode == 0) {
                 raceResult[2] = raceCounter;
                 resultText[2].text = Mathf.FloorToInt(raceResult[2] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[2] % 60).ToString("00"); 
                 resultText[2].gameObject.SetActive(true);
@@ -2660,8 +2660,8 @@ public class GameManager : MonoBehaviour {
         if(carAngle && roads2.activeSelf && !gameOver && carS.check2On) {
             timeRemain = 2000;
             timeBar.UpdateBar(timeRemain,maxTime);
-            int d = ModeSelect.getA();
-            if(d == 1 && !winAicar){
+            int mode = ModeSelect.getA();
+            if(mode == 1 && !winAicar){
                 if(aiCarGoalCount == 0) {
                     positionText[0].gameObject.SetActive(true);
                 }
@@ -2680,7 +2680,7 @@ public class GameManager : MonoBehaviour {
                 }
                 Invoke("ToCareerMode",5f);
             }    
-            if(d == 1 && winAicar) {
+            if(mode == 1 && winAicar) {
                 positionText[4].gameObject.SetActive(true);
                 stage++;
                 if(stage >= 3) {
@@ -2688,7 +2688,7 @@ public class GameManager : MonoBehaviour {
                 }
                 Invoke("ToCareerMode",5f);
             }
-            if(d == 0) {
+            if(mode == 0) {
                 raceResult[3] = raceCounter;
                 resultText[3].text = Mathf.FloorToInt(raceResult[3] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[3] % 60).ToString("00"); 
                 resultText[3].gameObject.SetActive(true);
@@ -2705,8 +2705,8 @@ public class GameManager : MonoBehaviour {
         if(!carAngle && roads3.activeSelf && !gameOver && carS.check1On) {
             timeRemain = 1500;
             timeBar.UpdateBar(timeRemain,maxTime);
-            int k = ModeSelect.getA();
-            if(k == 1 && !winAicar){
+            int mode = ModeSelect.getA();
+            if(mode == 1 && !winAicar){
                 if(aiCarGoalCount == 0) {
                     positionText[0].gameObject.SetActive(true);
                 }
@@ -2733,7 +2733,7 @@ public class GameManager : MonoBehaviour {
                 }
                 Invoke("ToCareerMode",5f);
             }
-            if(k == 0) {
+            if(mode == 0) {
                 raceResult[4] = raceCounter;
                 resultText[4].text = Mathf.FloorToInt(raceResult[4] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[4] % 60).ToString("00"); 
                 resultText[4].gameObject.SetActive(true);
@@ -2749,8 +2749,8 @@ public class GameManager : MonoBehaviour {
         if(carAngle && roads3.activeSelf && !gameOver && carS.check2On) {
             timeRemain = 1500;
             timeBar.UpdateBar(timeRemain,maxTime);
-            int mk = ModeSelect.getA();
-            if(mk == 1 && !winAicar){
+            int mode = ModeSelect.getA();
+            if(mode == 1 && !winAicar){
                 if(aiCarGoalCount == 0) {
                     positionText[0].gameObject.SetActive(true);
                 }
@@ -2769,7 +2769,7 @@ public class GameManager : MonoBehaviour {
                 }
                 Invoke("ToCareerMode",5f);
             }    
-            if(mk == 1 && winAicar) {
+            if(mode == 1 && winAicar) {
                 positionText[4].gameObject.SetActive(true);
                 stage++;
                 if(stage >= 3) {
@@ -2777,7 +2777,7 @@ public class GameManager : MonoBehaviour {
                 }
                 Invoke("ToCareerMode",5f);
             }
-            if(mk == 0) {
+            if(mode == 0) {
                 raceResult[5] = raceCounter;
                 resultText[5].text = Mathf.FloorToInt(raceResult[5] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[5] % 60).ToString("00"); 
                 resultText[5].gameObject.SetActive(true);
@@ -2794,8 +2794,8 @@ public class GameManager : MonoBehaviour {
         if(!carAngle && roads4.activeSelf && !gameOver && carS.check1On) {
             timeRemain = 1700;
             timeBar.UpdateBar(timeRemain,maxTime);
-            int kl = ModeSelect.getA();
-            if(kl == 1 && !winAicar){
+            int mode = ModeSelect.getA();
+            if(mode == 1 && !winAicar){
                 if(aiCarGoalCount == 0) {
                     positionText[0].gameObject.SetActive(true);
                 }
@@ -2814,7 +2814,7 @@ public class GameManager : MonoBehaviour {
                 }
                 Invoke("ToCareerMode",5f);
             }    
-            if(kl == 1 && winAicar) {
+            if(mode == 1 && winAicar) {
                 positionText[4].gameObject.SetActive(true);
                 stage++;
                 if(stage >= 3) {
@@ -2822,7 +2822,7 @@ public class GameManager : MonoBehaviour {
                 }
                 Invoke("ToCareerMode",5f);
             }
-            if(kl == 0) {
+            if(mode == 0) {
                 raceResult[6] = raceCounter;
                 resultText[6].text = Mathf.FloorToInt(raceResult[6] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[6] % 60).ToString("00"); 
                 resultText[6].gameObject.SetActive(true);
@@ -2838,8 +2838,8 @@ public class GameManager : MonoBehaviour {
         if(carAngle && roads4.activeSelf && !gameOver && carS.check2On) {
             timeRemain = 1700;
             timeBar.UpdateBar(timeRemain,maxTime);
-            int km = ModeSelect.getA();
-            if(km == 1 && !winAicar){
+            int mode = ModeSelect.getA();
+            if(mode == 1 && !winAicar){
                 if(aiCarGoalCount == 0) {
                     positionText[0].gameObject.SetActive(true);
                 }
@@ -2858,7 +2858,7 @@ public class GameManager : MonoBehaviour {
                 }
                 Invoke("ToCareerMode",5f);
             }    
-            if(km == 1 && winAicar) {
+            if(mode == 1 && winAicar) {
                 positionText[4].gameObject.SetActive(true);
                 stage++;
                 if(stage >= 3) {
@@ -2866,7 +2866,7 @@ public class GameManager : MonoBehaviour {
                 }
                 Invoke("ToCareerMode",5f);
             }
-            if(km == 0) {
+            if(mode == 0) {
                 raceResult[7] = raceCounter;
                 resultText[7].text = Mathf.FloorToInt(raceResult[7] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[7] % 60).ToString("00"); 
                 resultText[7].gameObject.SetActive(true);
@@ -2883,8 +2883,8 @@ public class GameManager : MonoBehaviour {
         if(!carAngle && roads5.activeSelf && !gameOver && carS.check1On) {
             timeRemain = 1200;
             timeBar.UpdateBar(timeRemain,maxTime);
-            int ll = ModeSelect.getA();
-            if(ll == 1 && !winAicar){
+            int mode = ModeSelect.getA();
+            if(mode == 1 && !winAicar){
                 if(aiCarGoalCount == 0) {
                     positionText[0].gameObject.SetActive(true);
                 }
@@ -2903,7 +2903,7 @@ public class GameManager : MonoBehaviour {
                 }
                 Invoke("ToCareerMode",5f);
             }    
-            if(ll == 1 && winAicar) {
+            if(mode == 1 && winAicar) {
                 positionText[4].gameObject.SetActive(true);
                 stage++;
                 if(stage >= 3) {
@@ -2911,7 +2911,7 @@ public class GameManager : MonoBehaviour {
                 }
                 Invoke("ToCareerMode",5f);
             }
-            if(ll == 0) {
+            if(mode == 0) {
                 raceResult[8] = raceCounter;
                 resultText[8].text = Mathf.FloorToInt(raceResult[8] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[8] % 60).ToString("00"); 
                 resultText[8].gameObject.SetActive(true);
@@ -2927,8 +2927,8 @@ public class GameManager : MonoBehaviour {
         if(carAngle && roads5.activeSelf && !gameOver && carS.check2On) {
             timeRemain = 1200;
             timeBar.UpdateBar(timeRemain,maxTime);
-            int kn = ModeSelect.getA();
-            if(kn == 1 && !winAicar){
+            int mode = ModeSelect.getA();
+            if(mode == 1 && !winAicar){
                 if(aiCarGoalCount == 0) {
                     positionText[0].gameObject.SetActive(true);
                 }
@@ -2947,7 +2947,7 @@ public class GameManager : MonoBehaviour {
                 }
                 Invoke("ToCareerMode",5f);
             }    
-            if(kn == 1 && winAicar) {
+            if(mode == 1 && winAicar) {
                 positionText[4].gameObject.SetActive(true);
                 stage++;
                 if(stage >= 3) {
@@ -2955,7 +2955,7 @@ public class GameManager : MonoBehaviour {
                 }
                 Invoke("ToCareerMode",5f);
             }
-            if(kn == 0) {
+            if(mode == 0) {
                 raceResult[9] = raceCounter;
                 resultText[9].text = Mathf.FloorToInt(raceResult[9] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[9] % 60).ToString("00"); 
                 resultText[9].gameObject.SetActive(true);
@@ -2972,8 +2972,8 @@ public class GameManager : MonoBehaviour {
         if(!carAngle && roads6.activeSelf && !gameOver && carS.check1On) {
             timeRemain = 1450;
             timeBar.UpdateBar(timeRemain,maxTime);
-            int km = ModeSelect.getA();
-            if(km == 1 && !winAicar){
+            int mode = ModeSelect.getA();
+            if(mode == 1 && !winAicar){
                 if(aiCarGoalCount == 0) {
                     positionText[0].gameObject.SetActive(true);
                 }
@@ -2992,7 +2992,7 @@ public class GameManager : MonoBehaviour {
                 }
                 Invoke("ToCareerMode",5f);
             }    
-            if(km == 1 && winAicar) {
+            if(mode == 1 && winAicar) {
                 positionText[4].gameObject.SetActive(true);
                 stage++;
                 if(stage >= 3) {
@@ -3000,7 +3000,7 @@ public class GameManager : MonoBehaviour {
                 }
                 Invoke("ToCareerMode",5f);
             }
-            if(km == 0) {
+            if(mode == 0) {
                 raceResult[10] = raceCounter;
                 resultText[10].text = Mathf.FloorToInt(raceResult[10] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[10] % 60).ToString("00"); 
                 resultText[10].gameObject.SetActive(true);
@@ -3016,8 +3016,8 @@ public class GameManager : MonoBehaviour {
         if(carAngle && roads6.activeSelf && !gameOver && carS.check2On) {
             timeRemain = 1450;
             timeBar.UpdateBar(timeRemain,maxTime);
-            int k = ModeSelect.getA();
-            if(k == 1 && !winAicar){
+            int mode = ModeSelect.getA();
+            if(mode == 1 && !winAicar){
                 if(aiCarGoalCount == 0) {
                     positionText[0].gameObject.SetActive(true);
                 }
@@ -3036,7 +3036,7 @@ public class GameManager : MonoBehaviour {
                 }
                 Invoke("ToCareerMode",5f);
             }    
-            if(k == 1 && winAicar) {
+            if(mode == 1 && winAicar) {
                 positionText[4].gameObject.SetActive(true);
                 stage++;
                 if(stage >= 3) {
@@ -3044,7 +3044,7 @@ public class GameManager : MonoBehaviour {
                 }
                 Invoke("ToCareerMode",5f);
             }
-            if(k == 0) {
+            if(mode == 0) {
                 raceResult[11] = raceCounter;
                 resultText[11].text = Mathf.FloorToInt(raceResult[11] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[11] % 60).ToString("00");
                 resultText[11].gameObject.SetActive(true);
@@ -3062,8 +3062,8 @@ public class GameManager : MonoBehaviour {
         if(!carAngle && roads7.activeSelf && !gameOver && carS.check1On) {
             timeRemain = 1700;
             timeBar.UpdateBar(timeRemain,maxTime);
-            int kk = ModeSelect.getA();
-            if(kk == 1  && !winAicar){
+            int mode = ModeSelect.getA();
+            if(mode == 1  && !winAicar){
                 if(aiCarGoalCount == 0) {
                     positionText[0].gameObject.SetActive(true);
                 }
@@ -3082,7 +3082,7 @@ public class GameManager : MonoBehaviour {
                 }
                 Invoke("ToCareerMode",5f);
             }    
-            if(kk == 1 && winAicar) {
+            if(mode == 1 && winAicar) {
                 positionText[4].gameObject.SetActive(true);
                 stage++;
                 if(stage >= 3) {
@@ -3090,7 +3090,7 @@ public class GameManager : MonoBehaviour {
                 }
                 Invoke("ToCareerMode",5f);
             }
-            if(kk == 0) {
+            if(mode == 0) {
                 raceResult[12] = raceCounter;
                 resultText[12].text = Mathf.FloorToInt(raceResult[12] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[12] % 60).ToString("00");
                 resultText[12].gameObject.SetActive(true);
@@ -3106,8 +3106,8 @@ public class GameManager : MonoBehaviour {
         if(carAngle && roads7.activeSelf && !gameOver && carS.check2On) {
             timeRemain = 1700;
             timeBar.UpdateBar(timeRemain,maxTime);
-            int ny = ModeSelect.getA();
-            if(ny == 1 && !winAicar){
+            int mode = ModeSelect.getA();
+            if(mode == 1 && !winAicar){
                 if(aiCarGoalCount == 0) {
                     positionText[0].gameObject.SetActive(true);
                 }
@@ -3126,7 +3126,7 @@ public class GameManager : MonoBehaviour {
                 }
                 Invoke("ToCareerMode",5f);
             }    
-            if(ny == 1 && winAicar) {
+            if(mode == 1 && winAicar) {
                 positionText[4].gameObject.SetActive(true);
                 stage++;
                 if(stage >= 3) {
@@ -3134,7 +3134,7 @@ public class GameManager : MonoBehaviour {
                 }
                 Invoke("ToCareerMode",5f);
             }
-            if(ny == 0) {
+            if(mode == 0) {
                 raceResult[13] = raceCounter;
                 resultText[13].text = Mathf.FloorToInt(raceResult[13] / 60).ToString("00") + ":" + Mathf.FloorToInt(raceResult[13] % 60).ToString("00");
                 resultText[13].gameObject.SetActive(true);
