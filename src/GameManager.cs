@@ -803,8 +803,8 @@ public class GameManager : MonoBehaviour {
             // CareerMode.
             rankMaster.SetActive(false);
             rankM.enabled = false;
-            int kk = Select.getB();
-            if(kk == 0) {
+            int course = Select.getB();
+            if(course == 0) {
                 roads.SetActive(true);
                 roads2.SetActive(false);
                 roads3.SetActive(false);
@@ -815,7 +815,7 @@ public class GameManager : MonoBehaviour {
                 maxTime = 2300;
                 timeRemain = 2300;
             }
-            if(kk == 1) {
+            if(course == 1) {
                 roads.SetActive(false);
                 roads2.SetActive(true);
                 roads3.SetActive(false);
@@ -826,7 +826,7 @@ public class GameManager : MonoBehaviour {
                 maxTime = 2000;
                 timeRemain = 2000;
             }
-            if(kk == 2) {
+            if(course == 2) {
                 roads.SetActive(false);
                 roads2.SetActive(false);
                 roads3.SetActive(true);
@@ -837,7 +837,7 @@ public class GameManager : MonoBehaviour {
                 maxTime = 1500;
                 timeRemain = 1500;
             }
-            if(kk == 3) {
+            if(course == 3) {
                 roads.SetActive(false);
                 roads2.SetActive(false);
                 roads3.SetActive(false);
@@ -848,7 +848,7 @@ public class GameManager : MonoBehaviour {
                 maxTime = 1700;
                 timeRemain = 1700;
             }  
-            if(kk == 4) {
+            if(course == 4) {
                 roads.SetActive(false);
                 roads2.SetActive(false);
                 roads3.SetActive(false);
@@ -859,7 +859,7 @@ public class GameManager : MonoBehaviour {
                 maxTime = 1200;
                 timeRemain = 1200;
             }     
-            if(kk == 5) {
+            if(course == 5) {
                 roads.SetActive(false);
                 roads2.SetActive(false);
                 roads3.SetActive(false);
@@ -870,7 +870,7 @@ public class GameManager : MonoBehaviour {
                 maxTime = 1450;
                 timeRemain = 1450;
             }  
-            if(kk == 6) {
+            if(course == 6) {
                 roads.SetActive(false);
                 roads2.SetActive(false);
                 roads3.SetActive(false);
