@@ -2034,13 +2034,13 @@ public class GameManager : MonoBehaviour {
                 navS[6].BuildNavMesh();
             }
         }
-        int i = -100;
+        int lightAngle = -100;
         // The listed skybox numbers force full ambient light and tilt the directional light 100°
         // about the X axis. Any other skybox gets a random ambient intensity between 0 and 1.
         if(skyboxS.rnd == 8 || skyboxS.rnd == 9 || skyboxS.rnd == 10 || skyboxS.rnd ==11 || skyboxS.rnd == 5 || skyboxS.rnd == 12 || skyboxS.rnd == 13 || skyboxS.rnd == 14 || skyboxS.rnd == 15 || skyboxS.rnd == 16) {
-            i = 100;
+            lightAngle = 100;
             RenderSettings.ambientIntensity = 1f;        
-            directionalL.transform.rotation = Quaternion.AngleAxis(i, new Vector3(1f, 0f, 0f));   
+            directionalL.transform.rotation = Quaternion.AngleAxis(lightAngle, new Vector3(1f, 0f, 0f));   
         }
         else {
             RenderSettings.ambientIntensity = UnityEngine.Random.Range(0f, 1f);
