@@ -1979,9 +1979,9 @@ public class GameManager : MonoBehaviour {
             if (goalConditions == 5)
             {
                 winAicar = true;
-                // Range(0, 5) gives 0..4, which covers all five slots of currentAICar. Those slots
+                // Range(0, currentAICar.Length) gives 0..4, which covers all five slots. Those slots
                 // must have been filled in Awake for this course and direction.
-                int targetA = UnityEngine.Random.Range(0, 5);
+                int targetA = UnityEngine.Random.Range(0, currentAICar.Length);
                 targetAicarname = currentAICar[targetA].name;
                 conditions[4].text = "WIN " + targetAicarname;
                 conditions[4].gameObject.SetActive(true);
