@@ -99,13 +99,14 @@ public class Ghost : MonoBehaviour
 
         Debug.Log("Ghost tuuka");
 
-        // Each pair of blocks below maps xx and CarAngle to one file. The file number is 2*xx+1
-        // when CarAngle is false and 2*xx+2 when it is true. For example, xx=3 with CarAngle true
-        // gives Ghost08. The save methods use the same numbering, so a save and a load must use
-        // the same xx and angle. An xx outside 0 to 6 matches no block and loads nothing.
-        int xx = Select.getB();
+        // Each pair of blocks below maps course and CarAngle to one file. The file number is
+        // 2*course+1 when CarAngle is false and 2*course+2 when it is true. For example, course=3
+        // with CarAngle true gives Ghost08. The save methods use the same numbering, so a save and
+        // a load must use the same course and angle. A course outside 0 to 6 matches no block and
+        // loads nothing.
+        int course = Select.getB();
 
-        if (manager.CarAngle() == false && xx == 0)
+        if (manager.CarAngle() == false && course == 0)
         {
             if (File.Exists(Application.persistentDataPath + "/Ghost01"))
             {
@@ -129,7 +130,7 @@ public class Ghost : MonoBehaviour
             }
 
         }
-        if (manager.CarAngle() == true && xx == 0)
+        if (manager.CarAngle() == true && course == 0)
         {
             if (File.Exists(Application.persistentDataPath + "/Ghost02"))
             {
@@ -151,7 +152,7 @@ public class Ghost : MonoBehaviour
         }
 
 
-        if (manager.CarAngle() == false && xx == 1)
+        if (manager.CarAngle() == false && course == 1)
         {
             if (File.Exists(Application.persistentDataPath + "/Ghost03"))
             {
@@ -171,7 +172,7 @@ public class Ghost : MonoBehaviour
             }
 
         }
-        if (manager.CarAngle() == true && xx == 1)
+        if (manager.CarAngle() == true && course == 1)
         {
             if (File.Exists(Application.persistentDataPath + "/Ghost04"))
             {
@@ -195,7 +196,7 @@ public class Ghost : MonoBehaviour
 
 
 
-        if (manager.CarAngle() == false && xx == 2)
+        if (manager.CarAngle() == false && course == 2)
         {
             if (File.Exists(Application.persistentDataPath + "/Ghost05"))
             {
@@ -215,7 +216,7 @@ public class Ghost : MonoBehaviour
             }
 
         }
-        if (manager.CarAngle() == true && xx == 2)
+        if (manager.CarAngle() == true && course == 2)
         {
             if (File.Exists(Application.persistentDataPath + "/Ghost06"))
             {
@@ -238,7 +239,7 @@ public class Ghost : MonoBehaviour
 
 
 
-        if (manager.CarAngle() == false && xx == 3)
+        if (manager.CarAngle() == false && course == 3)
         {
             if (File.Exists(Application.persistentDataPath + "/Ghost07"))
             {
@@ -258,7 +259,7 @@ public class Ghost : MonoBehaviour
             }
 
         }
-        if (manager.CarAngle() == true && xx == 3)
+        if (manager.CarAngle() == true && course == 3)
         {
             if (File.Exists(Application.persistentDataPath + "/Ghost08"))
             {
@@ -281,7 +282,7 @@ public class Ghost : MonoBehaviour
 
 
 
-        if (manager.CarAngle() == false && xx == 4)
+        if (manager.CarAngle() == false && course == 4)
         {
             if (File.Exists(Application.persistentDataPath + "/Ghost09"))
             {
@@ -301,7 +302,7 @@ public class Ghost : MonoBehaviour
             }
 
         }
-        if (manager.CarAngle() == true && xx == 4)
+        if (manager.CarAngle() == true && course == 4)
         {
             if (File.Exists(Application.persistentDataPath + "/Ghost10"))
             {
@@ -326,7 +327,7 @@ public class Ghost : MonoBehaviour
 
 
 
-        if (manager.CarAngle() == false && xx == 5)
+        if (manager.CarAngle() == false && course == 5)
         {
             if (File.Exists(Application.persistentDataPath + "/Ghost11"))
             {
@@ -346,7 +347,7 @@ public class Ghost : MonoBehaviour
             }
 
         }
-        if (manager.CarAngle() == true && xx == 5)
+        if (manager.CarAngle() == true && course == 5)
         {
             if (File.Exists(Application.persistentDataPath + "/Ghost12"))
             {
@@ -370,7 +371,7 @@ public class Ghost : MonoBehaviour
 
 
 
-        if (manager.CarAngle() == false && xx == 6)
+        if (manager.CarAngle() == false && course == 6)
         {
             if (File.Exists(Application.persistentDataPath + "/Ghost13"))
             {
@@ -390,7 +391,7 @@ public class Ghost : MonoBehaviour
             }
 
         }
-        if (manager.CarAngle() == true && xx == 6)
+        if (manager.CarAngle() == true && course == 6)
         {
             if (File.Exists(Application.persistentDataPath + "/Ghost14"))
             {
