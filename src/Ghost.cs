@@ -508,8 +508,7 @@ public class Ghost : MonoBehaviour
         }
         if (replayIndex < lastReplayList.Count)
         {
-            GhostShot ghostmove = lastReplayList[replayIndex];
-            DoLerp(lastReplayList[replayIndex - 1], ghostmove);
+            DoLerp(lastReplayList[replayIndex - 1], lastReplayList[replayIndex]);
             replayTime += Time.smoothDeltaTime * 1000 * replayTimescale;
         }
         // When the list runs out, the index goes back to 0, so the ghost loops from the start. A
