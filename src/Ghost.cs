@@ -708,10 +708,10 @@ public class Ghost : MonoBehaviour
             theGhost =
             Instantiate(Resources.Load("GhostPrefab", typeof(GameObject))) as GameObject;
 
-            theGhost.gameObject.tag = "Ghost";
+            theGhost.tag = "Ghost";
             // The prefab must have a MeshRenderer on its root object, and the material must be
             // named Ghost_Shader. A missing material sets the material to null.
-            theGhost.gameObject.GetComponent<MeshRenderer>().material
+            theGhost.GetComponent<MeshRenderer>().material
             = Resources.Load("Ghost_Shader", typeof(Material)) as Material;
         }
     }
