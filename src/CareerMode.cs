@@ -152,12 +152,12 @@ public class CareerMode : MonoBehaviour
             if (i == courseNow)
             {
                 currentCourse[i].SetActive(true);
-                course[i].gameObject.SetActive(true);
+                course[i].SetActive(true);
             }
             else
             {
                 currentCourse[i].SetActive(false);
-                course[i].gameObject.SetActive(false);
+                course[i].SetActive(false);
             }
         }
 
@@ -166,11 +166,11 @@ public class CareerMode : MonoBehaviour
         {
             if (i == courseSitNow)
             {
-                courseSituation[i].gameObject.SetActive(true);
+                courseSituation[i].SetActive(true);
             }
             else
             {
-                courseSituation[i].gameObject.SetActive(false);
+                courseSituation[i].SetActive(false);
             }
         }
 
