@@ -59,8 +59,8 @@ public class MeteorMove : MonoBehaviour
         }
         carS = player.GetComponent<CarSoundControl>();
         // The integer Range excludes 14, giving -13 to 13 units to the side.
-        int nowpos = (int)Random.Range(-13, 14);
-        int distance = (int)Random.Range(25, 30);
+        int nowpos = Random.Range(-13, 14);
+        int distance = Random.Range(25, 30);
         float spe = Random.Range(2.8f, 4.0f);
         // The forward term reduces to distance + speed/spe; at speed 60 with distance 27 and spe 3
         // that is 27 + 20 = 47 units ahead, so faster cars get targets further out.
@@ -71,7 +71,7 @@ public class MeteorMove : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        int t = (int)Random.Range(-13, 14);
+        int t = Random.Range(-13, 14);
 
         float speed = Random.Range(0.5f, 1.3f);
         // Both random terms are scaled by the frame time, so a meteor falls as fast at any frame
