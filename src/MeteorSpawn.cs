@@ -46,8 +46,8 @@ public class MeteorSpawn : MonoBehaviour
     {
         //生成頻度
         int spawnNumber = Random.Range(0, meteorCount);
-        int nowpos = (int)Random.Range(-20, 20);
-        int height = (int)Random.Range(60, 90);
+        int nowpos = Random.Range(-20, 20);
+        int height = Random.Range(60, 90);
         // Leaves the last two prefabs out of the common spawn; those two appear only in the
         // high-score branch below.
         int meteorNumber = Random.Range(0, meteor.Length - 2);
