@@ -87,7 +87,7 @@ public class MeteorMove : MonoBehaviour
         if (collision.gameObject.tag == "Road")
         {
             soundM.AsteroidDestroy();
-            GameObject asteroid = Instantiate(effect, this.transform.position, Quaternion.identity) as GameObject;
+            GameObject asteroid = Instantiate(effect, this.transform.position, Quaternion.identity);
             // The effect is parented to what was hit so it moves along with that object.
             asteroid.transform.parent = collision.transform;
             Destroy(this.gameObject, meteorDestroy);
@@ -96,7 +96,7 @@ public class MeteorMove : MonoBehaviour
         if (collision.gameObject.tag == "Border")
         {
             soundM.AsteroidDestroy();
-            GameObject asteroid = Instantiate(effect, this.transform.position, Quaternion.identity) as GameObject;
+            GameObject asteroid = Instantiate(effect, this.transform.position, Quaternion.identity);
             asteroid.transform.parent = collision.transform;
             Destroy(this.gameObject, meteorDestroy);
             Destroy(asteroid, 1.9f);
