@@ -87,19 +87,19 @@ public class MeteorMove : MonoBehaviour
         if (collision.gameObject.tag == "Road")
         {
             soundM.AsteroidDestroy();
-            GameObject asteroid = Instantiate(effect, this.transform.position, Quaternion.identity);
+            GameObject explosion = Instantiate(effect, this.transform.position, Quaternion.identity);
             // The effect is parented to what was hit so it moves along with that object.
-            asteroid.transform.parent = collision.transform;
+            explosion.transform.parent = collision.transform;
             Destroy(this.gameObject, meteorDestroy);
-            Destroy(asteroid, 1.9f);
+            Destroy(explosion, 1.9f);
         }
         if (collision.gameObject.tag == "Border")
         {
             soundM.AsteroidDestroy();
-            GameObject asteroid = Instantiate(effect, this.transform.position, Quaternion.identity);
-            asteroid.transform.parent = collision.transform;
+            GameObject explosion = Instantiate(effect, this.transform.position, Quaternion.identity);
+            explosion.transform.parent = collision.transform;
             Destroy(this.gameObject, meteorDestroy);
-            Destroy(asteroid, 1.9f);
+            Destroy(explosion, 1.9f);
         }
     }
 
