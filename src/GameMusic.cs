@@ -16,8 +16,7 @@ public class GameMusic : MonoBehaviour
         audioS = this.GetComponent<AudioSource>();
         // The integer Range excludes its upper bound, so every clip can be chosen; an empty array
         // throws here.
-        int a = Random.Range(0, audioC.Length);
-        audioS.clip = audioC[a];
+        audioS.clip = audioC[Random.Range(0, audioC.Length)];
         audioS.Play();
 
     }
