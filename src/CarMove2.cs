@@ -40,8 +40,7 @@ public class CarMove2 : MonoBehaviour
 
             // The raw axis, -1 to 1, drives the steering blend.
             anim.SetFloat("Blend", blendCount);
-            Vector3 MoveX = new Vector3(this.transform.position.x + blendCount * movePower, this.transform.position.y, this.transform.position.z);
-            transform.position = MoveX;
+            transform.position = new Vector3(this.transform.position.x + blendCount * movePower, this.transform.position.y, this.transform.position.z);
         }
     }
     void OnTriggerEnter(Collider other)
