@@ -5,7 +5,7 @@ public class CrateSpawn : MonoBehaviour {
 
 	Vector3 spawnPoint;
 	float counter;
-	int crateMax;
+	int crateRoll;
 
 	GameObject player;
 
@@ -42,13 +42,13 @@ public class CrateSpawn : MonoBehaviour {
 		// Range(-4, 4) on ints gives -4 to 3, so crates lean slightly to the left of the car.
 		counter = counter + Time.deltaTime;
 		int random = Random.Range (-4, 4);
-		crateMax = Random.Range (0, 800);
+		crateRoll = Random.Range (0, 800);
 		// Crates appear 115 units ahead of the player and one unit up, offset sideways by the
 		// random lane.
 		spawnPoint = player.transform.position + player.transform.up + player.transform.right * random + player.transform.forward * 115f;
 		// Spawns only in the first second of each five-second window and only at a 10 in 800
 		// chance per frame; crateBorn stops two spawns on consecutive frames.
-		if (Mathf.FloorToInt (counter % 5) == 0 && crateMax < 10 && crateBorn == false)
+		if (Mathf.FloorToInt (counter % 5) == 0 && crateRoll < 10 && crateBorn == false)
 		{
 			Instantiate (crate, spawnPoint, Quaternion.identity);
 			crateBorn = true;
