@@ -225,7 +225,7 @@ namespace EnemyAI
 
                 anim.SetBool("Stun", false);
                 anim.enabled = true;
-                GetComponent<Animator>().SetTrigger("Death");
+                anim.SetTrigger("Death");
 
                 // Needs a child named "Canvas"; Find returns null without one.
                 transform.Find("Canvas").gameObject.SetActive(false);
@@ -249,7 +249,7 @@ namespace EnemyAI
                 anim.SetBool("Stun", false);
                 transform.Find("Canvas").gameObject.SetActive(false);
                 anim.enabled = true;
-                GetComponent<Animator>().SetTrigger("Death");
+                anim.SetTrigger("Death");
 
                 Invoke("RealDeath", 1.0f);
 
