@@ -137,7 +137,7 @@ namespace EnemyAI
             hud = UnityEngine.Object.Instantiate(healthHUD, transform).transform;
             // Taken after the multipliers, so the bar ratio uses the scaled maximum.
             totalHealth = health;
-            healthBar = hud.transform.Find("Bar").GetComponent<RectTransform>();
+            healthBar = hud.Find("Bar").GetComponent<RectTransform>();
             healthUI = hud.GetComponent<HealthBillboardManager>();
             // Full bar width; UpdateHealthBar scales from this, not from the current width.
             originalBarScale = healthBar.sizeDelta.x;
@@ -330,7 +330,7 @@ namespace EnemyAI
                 Destroy(hud.gameObject);
                 hud = UnityEngine.Object.Instantiate(healthHUD, transform).transform;
                 health = totalHealth;
-                healthBar = hud.transform.Find("Bar").GetComponent<RectTransform>();
+                healthBar = hud.Find("Bar").GetComponent<RectTransform>();
                 healthUI = hud.GetComponent<HealthBillboardManager>();
 
             }
@@ -339,7 +339,7 @@ namespace EnemyAI
                 Destroy(hud.gameObject);
                 hud = UnityEngine.Object.Instantiate(healthHUD, transform).transform;
                 health = totalHealth;
-                healthBar = hud.transform.Find("Bar").GetComponent<RectTransform>();
+                healthBar = hud.Find("Bar").GetComponent<RectTransform>();
                 healthUI = hud.GetComponent<HealthBillboardManager>();
             }
         }
