@@ -269,14 +269,14 @@ namespace EnemyAI
             Random.Range(5, 15);
             erasing = true; 
            
-            // Integer Random.Range excludes the max, so a is 0..4: 0-2 drop a battery (3 in 5), 4
-            // drops a potion (1 in 5), 3 drops nothing.
-            int a = Random.Range(0, 5);
-            if(a<3)
+            // Integer Random.Range excludes the max, so dropRoll is 0..4: 0-2 drop a battery (3 in
+            // 5), 4 drops a potion (1 in 5), 3 drops nothing.
+            int dropRoll = Random.Range(0, 5);
+            if(dropRoll<3)
             {
                 Instantiate(battery, transform.position, transform.rotation);
             }
-            if(a==4)
+            if(dropRoll==4)
             {
                 Instantiate(potion, transform.position, transform.rotation);
             }
