@@ -456,9 +456,9 @@ namespace EnemyAI
             int count = gameObjects.Length;
             if (count != 0)
             {
-                int randY = Random.Range(0, count);
+                int randIndex = Random.Range(0, count);
 
-                targetObj = gameObjects[randY];
+                targetObj = gameObjects[randIndex];
                 patrolWayPoints.Add(targetObj.transform);
             }
         }
@@ -470,9 +470,9 @@ namespace EnemyAI
             int count = gameObjects.Length;
             if (count != 0)
             {
-                int randY = Random.Range(0, count);
+                int randIndex = Random.Range(0, count);
 
-                targetObj2 = gameObjects[randY];
+                targetObj2 = gameObjects[randIndex];
                 patrolWayPoints.Add(targetObj2.transform);
             }
         }
@@ -484,9 +484,9 @@ namespace EnemyAI
             int count = gameObjects.Length;
             if (count != 0)
             {
-                int randY = Random.Range(0, count);
+                int randIndex = Random.Range(0, count);
 
-                targetObj3 = gameObjects[randY];
+                targetObj3 = gameObjects[randIndex];
                 patrolWayPoints.Add(targetObj3.transform);
             }
         }
