@@ -421,11 +421,11 @@ namespace EnemyAI
 
             if (GameObject.FindGameObjectsWithTag("Player").Length > 0)
             {
-                foreach (GameObject i in GameObject.FindGameObjectsWithTag("Player"))
+                foreach (GameObject playerObj in GameObject.FindGameObjectsWithTag("Player"))
                 {
-                    if (i != null)
+                    if (playerObj != null)
                     {
-                        tmpDis = Vector3.Distance(i.transform.position, transform.position);
+                        tmpDis = Vector3.Distance(playerObj.transform.position, transform.position);
                     }
 
                     if (nearDis == 0 || nearDis > tmpDis)
@@ -434,7 +434,7 @@ namespace EnemyAI
 
                         nearDis = tmpDis;
 
-                        aimTarget = i.transform;
+                        aimTarget = playerObj.transform;
                     }
                 }
             }
