@@ -254,14 +254,14 @@ public class PlayerAction : MonoBehaviour
             camstate = thirdC.Camstate;
         }
 
-        bool groundslope = controller.isGrounded;
+        bool grounded = controller.isGrounded;
 
 
 
         // The player only faces the target while grounded, so a jump or fall keeps its own
         // heading.
         if (camstate == ThirdPersonCameraWithLockOn.ThirdPersonCamera.CamStates.LockOn && lockOnTarget != null
-            && groundslope)
+            && grounded)
         {
             lockOn = true;
 
