@@ -239,13 +239,11 @@ public class PlayerAction : MonoBehaviour
     void Update()
     {
 
-        var pos = transform.position;
         // Point one unit above the feet, kept for effects that spawn at body height.
-        bloodPos = pos + new Vector3(0, 1.0f, 0);
+        bloodPos = transform.position + new Vector3(0, 1.0f, 0);
 
         // Scans every tagged enemy each frame just to count them; cost grows with enemy count.
-        var monsters = GameObject.FindGameObjectsWithTag("Enemy");
-        enemyLength = monsters.Length;
+        enemyLength = GameObject.FindGameObjectsWithTag("Enemy").Length;
 
 
         if (thirdC != null)
@@ -592,8 +590,7 @@ public class PlayerAction : MonoBehaviour
     /// </summary>
     System.Collections.IEnumerator SearchEnemy()
     {
-        var monsters = GameObject.FindGameObjectsWithTag("Enemy");
-        monstLen = monsters.Length;
+        monstLen = GameObject.FindGameObjectsWithTag("Enemy").Length;
 
         if (monstLen != 0)
         {
