@@ -94,12 +94,12 @@ public class PlayerController2 : MonoBehaviour
                 controller.Move(Vector3.up * ido.y * Time.deltaTime);
             }
 
-            Vector3 dir = transform.position;
+            Vector3 pos = transform.position;
             // Keeps x and z within ±450. Setting the position directly bypasses
             // CharacterController collision.
-            dir.x = Mathf.Clamp(dir.x, -450.0f, 450.0f); 
-            dir.z = Mathf.Clamp(dir.z, -450.0f, 450.0f);
-            transform.position = dir;
+            pos.x = Mathf.Clamp(pos.x, -450.0f, 450.0f); 
+            pos.z = Mathf.Clamp(pos.z, -450.0f, 450.0f);
+            transform.position = pos;
 
             camstate = thirdC.CamS();
 
