@@ -36,7 +36,7 @@ public class PlayerController : MonoBehaviour
 
     PlayerAction playerA;
     ThirdPersonCameraWithLockOn.ThirdPersonCamera thirdC;
-    bool lockOnTarget;
+    bool lockOn;
     ThirdPersonCameraWithLockOn.ThirdPersonCamera.CamStates camstate;
 
     bool gameStart;
@@ -145,7 +145,7 @@ public class PlayerController : MonoBehaviour
 
         bool death = playerA.DeathTrue();
 
-        lockOnTarget = playerA.LockStatus();
+        lockOn = playerA.LockStatus();
 
         camstate = thirdC.CamS();
 

@@ -39,7 +39,7 @@ public class PlayerController2 : MonoBehaviour
     private bool back;
 
     private ThirdPersonCamera thirdC;
-    private bool lockOnTarget;
+    private bool lockOn;
     private ThirdPersonCamera.CamStates camstate;
 
     private GameObject gameManager;

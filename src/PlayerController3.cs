@@ -36,7 +36,7 @@ public class PlayerController3 : MonoBehaviour
     private bool back;
 
     private ThirdPersonCamera thirdC;
-    private bool lockOnTarget;
+    private bool lockOn;
     private ThirdPersonCamera.CamStates camstate;
 
     private GameObject gameManager;
